@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Common : MonoBehaviour {
+
+    #region MonoBehaviour
+    public UILabel coinLabel;
+    public UILabel diamondLabel;
+
+    #region MonoBehaviour
+    void OnEnable()
+    {
+        this.coinLabel.text = string.Empty + PersistValues.getGold();
+        this.diamondLabel.text = string.Empty + PersistValues.getDiamond();
+    }
+    #endregion
+    #endregion
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum LetterNum : byte
+{
+	Letter1,
+	Letter2,
+	Letter3,
+	Letter4,
+	None
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum MoneyTypeEnum
+{
+	gold,
+	diamond,
+	fragment_20031,
+	fragment_20032,
+	dollar
+}

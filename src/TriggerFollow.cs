@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TriggerFollow : MonoBehaviour
+{
+
+	void OnTriggerEnter()
+	{
+		smoothfollow.self.setlook();
+	}
+}

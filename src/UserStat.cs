@@ -1,0 +1,97 @@
+using UnityEngine;
+
+public class UserStat
+{
+	public static int GameTime
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userGameTime", 0);
+		}
+		set
+		{
+			PlayerPrefs.SetInt("userGameTime", value);
+		}
+	}
+
+	public static int MaxScore
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userMaxScore", 0);
+		}
+		set
+		{
+			PlayerPrefs.SetInt("userMaxScore", value);
+		}
+	}
+
+	public static int MaxDistance
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userMaxDistance", 0);
+		}
+		set
+		{
+			PlayerPrefs.SetInt("userMaxDistance", value);
+		}
+	}
+
+	public static int MaxCoin
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userMaxCoin", 0);
+		}
+		set
+		{
+			PlayerPrefs.SetInt("userMaxCoin", value);
+		}
+	}
+
+	public static int MaxDistancePerRun
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userMaxDistancePerRun", 0);
+		}
+		set
+		{
+			if (UserStat.MaxDistancePerRun < value)
+			{
+				PlayerPrefs.SetInt("userMaxDistancePerRun", value);
+			}
+		}
+	}
+
+	public static int MaxCoinPerRun
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userMaxCoinPerRun", 0);
+		}
+		set
+		{
+			if (UserStat.MaxCoinPerRun < value)
+			{
+				PlayerPrefs.SetInt("userMaxCoinPerRun", value);
+			}
+		}
+	}
+
+	public static int MaxScorePerRun
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("userMaxScorePerRun", 0);
+		}
+		set
+		{
+			if (UserStat.MaxScorePerRun < value)
+			{
+				PlayerPrefs.SetInt("userMaxScorePerRun", value);
+			}
+		}
+	}
+}

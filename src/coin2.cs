@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class coin2 : MonoBehaviour {
+
+    void Awake() {
+        this.animation["round"].speed = Random.Range(0.4f, 0.8f);
+    }
+}

@@ -1,0 +1,6 @@
+public enum eEndPointsMode
+{
+	AUTO,
+	AUTOCLOSED,
+	EXPLICIT
+}
