@@ -9,7 +9,7 @@ public class RunStat : MonoBehaviour {
 	public UILabel coinLabel;
 	public UILabel distanceLabel;
 	private float tempTime;
-	public User user;
+	public UserStat user;
 	
 	public UILabel reviveLabel;
 	

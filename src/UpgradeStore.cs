@@ -178,7 +178,7 @@ public class UpgradeStore : MonoBehaviour
 
     void UpdateContent(LevelItem _item, UpgradeItemSet _set) {
         int level = _item.Level;
-        if (_item.LevelType == LevelType.levelup) {
+        if (_item.LevelType == LevelTypeEnum.normal) {
             _set.UpdateValue(LevelItem.levelCost[level], LevelItem.levelCostType[level], level, _item.Description, _item.Infos);
         } else {
             _set.UpdateValue(LevelItem.delayCost[level], LevelItem.delayPriceType[level], level, _item.Description, _item.Infos);

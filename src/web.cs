@@ -146,7 +146,10 @@ public class web : MonoBehaviour {
 	
 	//watch Video
 	public void WatchVideo(){
-		
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass videoAd = new AndroidJavaClass("com.example.videoad.VideoAd");
+		videoAd.CallStatic("Play", jo, "Control");
 	}
 	
 	/** Rate Us **/

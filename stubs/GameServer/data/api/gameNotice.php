@@ -1,0 +1,1 @@
+{"success":1,"notices":[{"id":"101","action":"store","message":"Double coins all weekend","forceAction":"0","pic":""},{"id":"102","action":"daily","message":"Collect the four letters of the daily word","forceAction":"1","pic":"http://www.notices.example/pics/daily.png"}]}

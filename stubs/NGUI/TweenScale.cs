@@ -1,0 +1,14 @@
+// Stand-in for NGUI's TweenScale: tweens its object's local scale from `from` to `to`
+// (see UITweener for the timing, the styles and the finish message).
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void Sample(float factor)
+	{
+		transform.localScale = Vector3.Lerp(from, to, factor);
+	}
+}
