@@ -1,0 +1,134 @@
+// The player's side of the example: one command a line, each doing what a finger, the device or
+// the engine would do to the loaded scene, and printing what it shows.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Commands
+{
+	static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+
+	public static void Loop(TextReader input, TextWriter output)
+	{
+		string line;
+		while (!Host.QuitCalled && (line = input.ReadLine()) != null)
+		{
+			output.Write(Run(line));
+			output.Flush();
+		}
+	}
+
+	public static string Run(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) return "";
+		try
+		{
+			switch (w[0])
+			{
+				case "wait": Host.Run(float.Parse(w[1], inv)); return "";
+				case "click": return Click(w);
+				case "swipe": return Swipe(w[1]);
+				case "tap":
+					int button = w.Length > 1 ? int.Parse(w[1]) : 0;
+					Host.MouseDown(Center(), button);
+					Host.Step();
+					Host.MouseUp(button);
+					Host.Step();
+					return "";
+				case "tilt": Host.Tilt(float.Parse(w[1], inv)); return "";
+				case "background": Host.ApplicationPause(true); return "";
+				case "foreground": Host.ApplicationPause(false); return "";
+				case "screen": Host.SetScreen(int.Parse(w[1]), int.Parse(w[2])); return "";
+				case "show": return Show();
+				case "prefs": return Prefs(w.Length > 1 ? w[1] : null);
+				case "quit": Application.Quit(); return "";
+			}
+			return "unknown command: " + w[0] + "\n";
+		}
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+		{
+			return "bad arguments: " + line + "\n";
+		}
+	}
+
+	static Vector2 Center() { return new Vector2(Screen.width / 2, Screen.height / 2); }
+
+	// What an NGUI button does when pressed: SendMessage to its target object.
+	static string Click(string[] w)
+	{
+		GameObject go = GameObject.Find(w[1]);
+		if (go == null) return "no active object: " + w[1] + "\n";
+		bool found = false;
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			for (Type t = mb.GetType(); t != typeof(MonoBehaviour) && !found; t = t.BaseType)
+				found = t.GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null;
+		if (!found) return "no receiver for " + w[2] + " on " + w[1] + "\n";
+		if (w.Length > 3) go.SendMessage(w[2], w[3]);
+		else go.SendMessage(w[2]);
+		return "";
+	}
+
+	// A drag across the screen, as scoll reads it: press, move 60 pixels, release.
+	static string Swipe(string dir)
+	{
+		Vector2 from = Center(), d;
+		switch (dir)
+		{
+			case "up": d = new Vector2(0, 60); break;
+			case "down": d = new Vector2(0, -60); break;
+			case "left": d = new Vector2(-60, 0); break;
+			case "right": d = new Vector2(60, 0); break;
+			default: return "swipe up, down, left or right\n";
+		}
+		Host.MouseDown(from);
+		Host.Step();
+		Host.MouseMove(from + d);
+		Host.Step();
+		Host.MouseUp();
+		Host.Step();
+		return "";
+	}
+
+	public static string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		GameObject root = GameObject.Find("UI Root");
+		if (root != null)
+		{
+			sb.Append("panels:");
+			Transform t = root.transform;
+			for (int i = 0; i < t.childCount; i++)
+				if (t.GetChild(i).gameObject.active) sb.Append(' ').Append(t.GetChild(i).name);
+			sb.Append('\n');
+			Labels(t, "", sb);
+		}
+		if (PersistValues.item20001 != null)
+			sb.Append("gold: ").Append(PersistValues.getGold()).Append("  diamonds: ").Append(PersistValues.getDiamond()).Append('\n');
+		return sb.ToString();
+	}
+
+	static void Labels(Transform t, string path, StringBuilder sb)
+	{
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform c = t.GetChild(i);
+			if (!c.gameObject.active) continue;
+			string p = path + (path.Length > 0 ? "/" : "") + c.name;
+			UILabel label = c.GetComponent<UILabel>();
+			if (label != null && !string.IsNullOrEmpty(label.text)) sb.Append("  ").Append(p).Append(": ").Append(label.text.Replace("\r", "").Replace("\n", " | ")).Append('\n');
+			Labels(c, p, sb);
+		}
+	}
+
+	static string Prefs(string key)
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (var kv in Host.Prefs())
+			if (key == null || kv.Key == key) sb.Append(kv.Key).Append(" = ").Append(kv.Value).Append('\n');
+		return sb.Length > 0 ? sb.ToString() : "no such key: " + key + "\n";
+	}
+}
