@@ -167,7 +167,6 @@ public static partial class Scene
 		GameObject road = bc.normalRunRoad = Obj("normalRunRoad", start);
 		Add<TriggerFollow>(Trigger("follow", road, new Vector3(0, 1, 3), new Vector3(8, 3, 1)));
 		Trigger("control", road, new Vector3(0, 1, 6), new Vector3(8, 3, 1), 29);
-		Add<HideStart>(Trigger("hideStart", road, new Vector3(0, 1, 36), new Vector3(8, 3, 1))).start = start;
 
 		GameObject teach = bc.allteach = Obj("allteach", start);
 		Add<TriggerFollow>(Trigger("follow", teach, new Vector3(0, 1, 3), new Vector3(8, 3, 1)));
@@ -175,6 +174,7 @@ public static partial class Scene
 		for (int i = 0; i < 8; i++)
 			Trigger("lesson0" + i, teach, new Vector3(0, 1, 12 + i * 10), new Vector3(8, 3, 1), 20 + i);
 		Obstacle(teach, 9, 0, 47);
+		Add<HideStart>(Trigger("hideStart", start, new Vector3(0, 1, 95), new Vector3(8, 3, 1))).start = start;
 
 		MapManager mm = Add<MapManager>(Obj("MapManager"));
 		mm.startPoint1 = Obj("startPoint1", null, 0, 0, 40).transform;
@@ -310,7 +310,7 @@ public static partial class Scene
 		Piece("trap3d", "trap3d02", 0, 28, 12);
 		Piece("turn both3", "turn both3 02", 3);
 		foreach (string change in new[] { "1to2", "2to3", "2to1", "1to3", "3to1", "3to2" })
-			Piece("turn level" + change, "level" + change[2] + " " + change + " 02", 1);
+			Piece("turn level" + change, "level" + change[3] + " " + change + " 02", 1);
 
 		GameObject coin = Prefab(Trigger("coin30", null, Vector3.zero, new Vector3(6, 3, 6), 0, "coin"));
 		CoinMove cm = Add<CoinMove>(coin);
