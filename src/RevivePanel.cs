@@ -78,7 +78,7 @@ public class RevivePanel : MonoBehaviour {
 	
 	void ClickSkip(){
 		
-		
+		buttoncontrol.self.StopDownRevivePanel();
 		buttoncontrol.self.CardPanel();
 		buttoncontrol.self.deadReset();
 	}

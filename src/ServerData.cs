@@ -25,7 +25,7 @@ public class ServerData : MonoBehaviour {
 		yield return www;
 		
 		if(www.error == null && !string.IsNullOrEmpty(www.text)){
-			if(!ParseData(www.text) || !ParseData(PlayerPrefs.GetString(serverDataKey))){
+			if(!ParseData(www.text) && !ParseData(PlayerPrefs.GetString(serverDataKey))){
 				ParseData(dataStr);
 			}
 		}else if(!ParseData(PlayerPrefs.GetString(serverDataKey))){

@@ -366,7 +366,7 @@ public class mytime : MonoBehaviour {
 				havelastdata=4;
 				PlayerPrefs. SetInt("havelastdata",4);
 			}
-			else{
+			else if(nowdata!=lastdata ||nowmonth!=lastmonth){
 				havelastdata=1;
 				PlayerPrefs. SetInt("havelastdata",1);
 			}
