@@ -115,11 +115,11 @@ public static class Commands
 	{
 		for (int i = 0; i < t.childCount; i++)
 		{
+			// Unity 3: a child's flag is its own, so an active label shows even under an inactive parent.
 			Transform c = t.GetChild(i);
-			if (!c.gameObject.active) continue;
 			string p = path + (path.Length > 0 ? "/" : "") + c.name;
 			UILabel label = c.GetComponent<UILabel>();
-			if (label != null && !string.IsNullOrEmpty(label.text)) sb.Append("  ").Append(p).Append(": ").Append(label.text.Replace("\r", "").Replace("\n", " | ")).Append('\n');
+			if (c.gameObject.active && label != null && !string.IsNullOrEmpty(label.text)) sb.Append("  ").Append(p).Append(": ").Append(label.text.Replace("\r", "").Replace("\n", " | ")).Append('\n');
 			Labels(c, p, sb);
 		}
 	}

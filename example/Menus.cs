@@ -47,14 +47,14 @@ public static partial class Scene
 	}
 
 	// An NGUI image button: the sprite it shows, the collider that takes the touch, and its label.
-	static UIImageButton Button(GameObject parent, string name, string labelName = null, string text = "")
+	static UIImageButton Button(GameObject parent, string name, string labelName = null, string text = "", string sprite = "enable button")
 	{
 		GameObject go = Obj(name, parent);
-		UISprite sprite = Add<UISprite>(go);
+		UISprite image = Add<UISprite>(go);
 		Add<BoxCollider>(go);
 		UIImageButton button = Add<UIImageButton>(go);
-		button.target = sprite;
-		button.normalSprite = button.hoverSprite = button.pressedSprite = "enable button";
+		button.target = image;
+		button.normalSprite = button.hoverSprite = button.pressedSprite = sprite;
 		if (labelName != null) Label(go, labelName, text);
 		return button;
 	}
@@ -88,8 +88,10 @@ public static partial class Scene
 
 		BuildStore(bc, store, bank, box, coinPay, diamondPay);
 		BuildBox(box, store);
-		BuildBank(bank, bank, coinPay, diamondPay, Label(bank, "gold"), Label(bank, "diamonds"));
 		Label(bank, "title", "Bank");
+		Common bankMoney = Add<Common>(bank);
+		BuildBank(bank, bank, coinPay, diamondPay, bankMoney.coinLabel = Label(bank, "gold"), bankMoney.diamondLabel = Label(bank, "diamonds"));
+		Label(bank, "back", "Back");
 		// The pay dialogs of both bank pages: their buttons send BuyCoinYes/BuyCoinNo and
 		// BuyDiamondYes/BuyDiamondNo to the BankPage that opened them (bankPage or bankPanel).
 		Label(coinPay, "text", "Buy this gold pack with TomPay?");
@@ -131,7 +133,7 @@ public static partial class Scene
 		Label(st.freeBtn, "text", "Free coins");
 		Label(panel, "back", "Back");
 
-		// The store page: the item list, five power-ups, a title, seven upgrades.
+		// The store page: the item list (ItemSort's order: a title, five power-ups, a title, seven upgrades).
 		st.storePage = Obj("storePage", panel);
 		GameObject list = Obj("items", st.storePage);
 		ItemManager im = Add<ItemManager>(list);
@@ -139,6 +141,9 @@ public static partial class Scene
 		List<ItemSelf> rows = new List<ItemSelf>();
 		List<Transform> all = new List<Transform>();
 		UILabel[] labels;
+		GameObject title = Obj("powerupsTitle", list);
+		Label(title, "text", "Power-ups");
+		all.Add(title.transform);
 		foreach (string id in new[] { "20001", "20002", "20004", "20005", "20009" })
 		{
 			ItemSelf row = Item(list, id, im, sort, out labels);
@@ -148,10 +153,10 @@ public static partial class Scene
 			typeof(PowerupStore).GetField("priceLabel" + id).SetValue(ps, labels[1]);
 			typeof(PowerupStore).GetField("desLabel" + id).SetValue(ps, labels[2]);
 			typeof(PowerupStore).GetField("infoLabel" + id).SetValue(ps, labels[3]);
-			row.button_buy = Button(row.gameObject, "buy", "text", "Buy").gameObject;
+			row.button_buy = Button(row.gameObject, "buy", "text", "Buy", "buy").gameObject;
 			if (id == "20009") Label(row.button_buy, "open", "Open one now");
 		}
-		GameObject title = Obj("upgradesTitle", list);
+		title = Obj("upgradesTitle", list);
 		Label(title, "text", "Upgrades");
 		all.Add(title.transform);
 		foreach (string id in new[] { "20010", "20011", "20012", "20013", "20033", "20034", "20035" })
@@ -169,7 +174,7 @@ public static partial class Scene
 			set.levelSlider = Add<UISlider>(Obj("levelBar", row.gameObject));
 			set.moneySprite = Add<UISprite>(Obj("money", row.gameObject));
 			set.moneySprite.spriteName = "gold";
-			set.buyButton = Button(row.gameObject, "upgrade", "text", "Upgrade");
+			set.buyButton = Button(row.gameObject, "upgrade", "text", "Upgrade", "upgrade");
 			row.button_buy = set.buyButton.gameObject;
 		}
 		im.itemSelfAll = rows.ToArray();
@@ -290,14 +295,6 @@ public static partial class Scene
 			Label(bp.resultObjs[i], "text", results[i]);
 		}
 		bp.goldMountLabel = Label(bp.resultObjs[4], "amount");
-		// A result shows alone under the hidden `others` (Unity 3: a child's flag is its own), which
-		// `show` does not walk into; this line says what the player sees.
-		Readout(panel, "result", () =>
-		{
-			for (int i = 0; i < 5; i++)
-				if (bp.resultObjs[i].active) return results[i] + (i == 4 ? " " + bp.goldMountLabel.text : "");
-			return "";
-		});
 	}
 
 	// The missions panel: MissionStat and its 17 rows (MissionSet: text, progress bar, done mark, icon).
@@ -382,7 +379,7 @@ public static partial class Scene
 
 		// The run panel's letters (runPanelDaily) light up the same way as they are picked up.
 		Gray(mt.playzimu1, mt.playzimu2, mt.playzimu3, mt.playzimu4);
-		Readout(mt.playdailybutton.gameObject, "lit", () => "picked up: " + Lit(mt.playzimu1, mt.playzimu2, mt.playzimu3, mt.playzimu4));
+		Readout(mt.playdailybutton.gameObject, "lit", () => "picked up: " + Lit(mt.playzimu1, mt.playzimu2, mt.playzimu3, mt.playzimu4)).gameObject.active = false;
 	}
 
 	// NoMoneyDialog: its object stays active (its Awake sets self), its dialogs are hidden children.
