@@ -28,7 +28,7 @@ public class MissionSet : MonoBehaviour {
 			missionProgress.gameObject.SetActiveRecursively(false);
 		}else{
 			missionProgress.numberOfSteps = _mission.Progress;
-			missionProgress.sliderValue = _mission.CurrentProgress;	
+			missionProgress.sliderValue = (float)_mission.CurrentProgress / _mission.Progress;	
 		}
 		
 	}

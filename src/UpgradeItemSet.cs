@@ -19,6 +19,7 @@ public class UpgradeItemSet : MonoBehaviour
     public void UpdateValue(int _price, MoneyTypeEnum _type, int _level, string _des, string _info) {
         if (_level != 5) {
             priceLabel.text = PersistValues.MountFormat(_price);
+            moneySprite.spriteName = moneySpriteNames[(int)_type];
             levelSlider.sliderValue = sliderStep[_level];
         } else {
             priceLabel.text = string.Empty;
