@@ -27,7 +27,7 @@ public class MissionSet : MonoBehaviour {
 		if(_mission.Progress == -1){
 			missionProgress.gameObject.SetActiveRecursively(false);
 		}else{
-			missionProgress.numberOfSteps = _mission.Progress;
+			missionProgress.numberOfSteps = _mission.Progress + 1;
 			missionProgress.sliderValue = (float)_mission.CurrentProgress / _mission.Progress;	
 		}
 		
