@@ -315,7 +315,7 @@ public static partial class Scene
 		GameObject coin = Prefab(Trigger("coin30", null, Vector3.zero, new Vector3(6, 3, 6), 0, "coin"));
 		CoinMove cm = Add<CoinMove>(coin);
 		cm.ani = Clips(coin, "round");
-		cm.coin = Trigger("coinBody", coin, Vector3.zero, new Vector3(1, 1, 1), 13).transform;
+		cm.coin = Trigger("coinBody", coin, Vector3.zero, new Vector3(3, 2, 3), 13).transform;
 		for (int i = 1; i <= 4; i++) Prefab(Trigger("skill" + i + "03", null, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 15 + i, "skill" + i));
 		Prefab(Trigger("treasure box02", null, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 0, "treasure box"));
 		foreach (string dead in new[] { "dead_tanxianjia2", "dead_nvTanxianjia", "dead_RenZhe", "dead_Monster", "dead_kexuejia", "dead_nanShibing", "dead_nvshibing" })

@@ -67,9 +67,9 @@ public class RevivePanel : MonoBehaviour {
 			return;
 		} else {
 			PersistValues.addDiamond(-PersistValues.ContinuePrice);
+			buttoncontrol.self.StopDownRevivePanel();
 			buttoncontrol.self.CardPanel();
 			buttoncontrol.self.Revive();
-			buttoncontrol.self.StopDownRevivePanel();
 		}
 	}
 	

@@ -389,9 +389,9 @@ public class buttoncontrol : MonoBehaviour {
         {
             TDGAVirtualCurrency.OnChargeSuccess(orderId);
             PersistValues.addDiamond(-PersistValues.ContinuePrice);
+            buttoncontrol.self.StopDownRevivePanel();
             buttoncontrol.self.CardPanel();
             buttoncontrol.self.Revive();
-            buttoncontrol.self.StopDownRevivePanel();
         }
         
         isPaying = false;
