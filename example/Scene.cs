@@ -165,11 +165,11 @@ public static partial class Scene
 	{
 		GameObject start = bc.startSpot = Obj("startSpot");
 		GameObject road = bc.normalRunRoad = Obj("normalRunRoad", start);
-		Add<TriggerFollow>(Trigger("follow", road, new Vector3(0, 1, 3), new Vector3(8, 3, 1)));
+		Add<TriggerFollow>(Trigger("follow", road, new Vector3(0, 1, 30), new Vector3(8, 3, 1)));
 		Trigger("control", road, new Vector3(0, 1, 6), new Vector3(8, 3, 1), 29);
 
 		GameObject teach = bc.allteach = Obj("allteach", start);
-		Add<TriggerFollow>(Trigger("follow", teach, new Vector3(0, 1, 3), new Vector3(8, 3, 1)));
+		Add<TriggerFollow>(Trigger("follow", teach, new Vector3(0, 1, 30), new Vector3(8, 3, 1)));
 		Trigger("control", teach, new Vector3(0, 1, 6), new Vector3(8, 3, 1), 29);
 		for (int i = 0; i < 8; i++)
 			Trigger("lesson0" + i, teach, new Vector3(0, 1, 12 + i * 10), new Vector3(8, 3, 1), 20 + i);

@@ -280,7 +280,9 @@ public class RunTests
 		Game.Do("click Control TapBegin");
 		Until(() => cam.position.y > 11, 1);
 		Assert.True(cam.position.z < -19, "on the spline's first nodes");
-		Game.Do("wait 2");
+		Game.Do("wait 1.5");
+		Assert.True(cam.position.z < Runner.position.z - 9, "still flying");
+		Game.Do("wait 2.5");
 		Assert.Equal(Runner.position.z - 7, cam.position.z, 0);
 	}
 
