@@ -385,7 +385,6 @@ public static partial class Scene
 		mt.playzimu3 = Label(bc.playdailyTween.gameObject, "letter3");
 		mt.playzimu4 = Label(bc.playdailyTween.gameObject, "letter4");
 		mt.playfinishdailybutton = Slide(daily, "dailyDone", 400, 0);
-		Label(mt.playfinishdailybutton.gameObject, "text", "Daily word complete");
 		daily.SetActiveRecursively(false);
 
 		GameObject pause = bc.pausePanel = Obj("pausePanel", ui);
