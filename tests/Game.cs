@@ -47,6 +47,17 @@ public static class Game
 
 	public static string Show() { return Commands.Show(); }
 
+	// What the game and the stand-ins wrote to the log meanwhile.
+	public static string Log(Action play)
+	{
+		TextWriter err = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
+		try { play(); }
+		finally { Console.SetError(err); }
+		return log.ToString();
+	}
+
 	public static void Pay(string answer)
 	{
 		GameObject.Find("Control").SendMessage("OnBillingResult", answer);

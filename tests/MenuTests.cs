@@ -36,16 +36,6 @@ public class MenuTests
 
 	static string Right(int n) { return Times(n, "click storePanel rightCharacter"); }
 
-	static string Log(Action play)
-	{
-		TextWriter err = Console.Error;
-		StringWriter log = new StringWriter();
-		Console.SetError(log);
-		try { play(); }
-		finally { Console.SetError(err); }
-		return log.ToString();
-	}
-
 	int Left()
 	{
 		int[] hms = Regex.Match(Label("dailyPanel/time"), @"Time:(\d+):(\d+):(\d+)$").Groups.Cast<Group>().Skip(1).Select(g => int.Parse(g.Value)).ToArray();
@@ -147,7 +137,7 @@ public class MenuTests
 		Assert.True(Open("coinPayPanel"));
 		See("click bankPage BuyCoinNo", "click bankPage Buy20023", "click bankPage BuyDiamondNo");
 		Assert.False(Open("coinPayPanel") || Open("diamondPayPanel"));
-		string log = Log(() => See("click bankPage Buy20019", "click bankPage BuyCoinYes", "click bankPage Buy20023", "click bankPage BuyDiamondYes", "wait 0.1"));
+		string log = Game.Log(() => See("click bankPage Buy20019", "click bankPage BuyCoinYes", "click bankPage Buy20023", "click bankPage BuyDiamondYes", "wait 0.1"));
 		Assert.Contains("TomPay code=62", log);
 		Assert.Contains("TomPay code=63", log);
 		Assert.False(Open("coinPayPanel") || Open("diamondPayPanel"));
@@ -242,7 +232,7 @@ public class MenuTests
 		See("click Control ShowStore", "click storePanel ClickFreeCoin");
 		Has("freePanel/gold", "0", "freePanel/diamonds", "3");
 		Assert.NotNull(Label("freePanel/register/text"));
-		Assert.Contains("VideoAd Play", Log(() => See("click freePanel MoreGame", "wait 0.1", "click freePanel Return")));
+		Assert.Contains("VideoAd Play", Game.Log(() => See("click freePanel MoreGame", "wait 0.1", "click freePanel Return")));
 		Assert.False(Open("freePanel"));
 		PlayerPrefs.SetString("UserName", "ann");
 		See("click storePanel ClickFreeCoin");

@@ -26,16 +26,6 @@ public class RunTests
 		for (int i = 0; i < seconds * 60 && !done(); i++) Host.Step();
 	}
 
-	// What the stand-ins wrote to the log meanwhile.
-	static string Log(Action act)
-	{
-		TextWriter old = Console.Error;
-		StringWriter log = new StringWriter();
-		Console.SetError(log);
-		try { act(); } finally { Console.SetError(old); }
-		return log.ToString();
-	}
-
 	// A run that makes the given turns, dies at the next wall and skips the revive.
 	static void Die(int turns = 0)
 	{
@@ -48,7 +38,7 @@ public class RunTests
 	[Fact]
 	public void Job01_StartShowsTheMenuAndASecondStartKeepsGoldStatsAndMissions()
 	{
-		string log = Log(() => Game.Start());
+		string log = Game.Log(() => Game.Start());
 		Assert.Contains("TomPay Init", log);
 		Assert.Contains("TalkingData OnStart", log);
 		Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("is_data_init"), PlayerPrefs.GetInt("sesstionTime") });
@@ -309,7 +299,7 @@ public class RunTests
 			AssertPanels(panel, from);
 			return;
 		}
-		string log = Log(() => Game.Do("click Control " + answer, "wait 1"));
+		string log = Game.Log(() => Game.Do("click Control " + answer, "wait 1"));
 		Assert.Equal(answer == "ActiveGameYes", log.Contains("TomPay code=" + (from == "mainPanel" ? 60 : 61) + ": not paid"));
 		if (paid != null) Game.Pay(paid);
 		Game.Do("wait 1");
@@ -366,7 +356,7 @@ public class RunTests
 		Game.Do("click revivePanel ClickContinue", "wait 5");
 		Assert.Contains("revivePayPanel/text: Revive for 5 diamonds?", Game.Show());
 		AssertPanels("revivePayPanel", "failPanel");
-		string log = Log(() => Game.Do("click revivePanel Revive", "wait 1"));
+		string log = Game.Log(() => Game.Do("click revivePanel Revive", "wait 1"));
 		Assert.Contains("TomPay code=64: not paid", log);
 		AssertPanels("failPanel", "revivePayPanel");
 		Assert.Contains("diamonds: 4", Game.Show());
