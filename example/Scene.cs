@@ -98,7 +98,8 @@ public static partial class Scene
 		BuildLetters(mt);
 		for (int i = 0; i < 3; i++) Add<Background>(Obj("cloud" + i, null, i * 20 - 20, 30, 60));
 
-		ui = Obj("UI Root");
+		// The UI stands apart from the 3D world, as on its own layer: its buttons' boxes are no floor.
+		ui = Obj("UI Root", null, 0, 1000, 0);
 		Add<UIRoot>(ui);
 		Add<AutoScale>(ui);
 		BuildRunPanels(bc, mt);
@@ -165,16 +166,18 @@ public static partial class Scene
 	{
 		GameObject start = bc.startSpot = Obj("startSpot");
 		GameObject road = bc.normalRunRoad = Obj("normalRunRoad", start);
+		Floor(road, -3, 3, -10, 40);
 		Add<TriggerFollow>(Trigger("follow", road, new Vector3(0, 1, 30), new Vector3(8, 3, 1)));
 		Trigger("control", road, new Vector3(0, 1, 6), new Vector3(8, 3, 1), 29);
 
 		GameObject teach = bc.allteach = Obj("allteach", start);
+		Floor(teach, -3, 3, -10, 100);
 		Add<TriggerFollow>(Trigger("follow", teach, new Vector3(0, 1, 30), new Vector3(8, 3, 1)));
 		Trigger("control", teach, new Vector3(0, 1, 6), new Vector3(8, 3, 1), 29);
 		for (int i = 0; i < 8; i++)
 			Trigger("lesson0" + i, teach, new Vector3(0, 1, 12 + i * 10), new Vector3(8, 3, 1), 20 + i);
 		Obstacle(teach, 9, 0, 47);
-		Add<HideStart>(Trigger("hideStart", start, new Vector3(0, 1, 95), new Vector3(8, 3, 1))).start = start;
+		Add<HideStart>(Trigger("hideStart", start, new Vector3(0, 1, 103), new Vector3(8, 3, 1))).start = start;
 
 		MapManager mm = Add<MapManager>(Obj("MapManager"));
 		mm.startPoint1 = Obj("startPoint1", null, 0, 0, 40).transform;
@@ -227,6 +230,13 @@ public static partial class Scene
 		rm.skillShowMethod = new[] { 2, 3, 2 };
 	}
 
+	// The road's floor: a solid box whose top (y = 0) spans x0..x1 and z0..z1 of its parent's space.
+	static void Floor(GameObject parent, float x0, float x1, float z0, float z1)
+	{
+		GameObject go = Obj("floor", parent, (x0 + x1) / 2, -0.5f, (z0 + z1) / 2);
+		go.AddComponent<BoxCollider>().size = new Vector3(x1 - x0, 1, z1 - z0);
+	}
+
 	// An obstacle on the given layer in the lane at x, with its revive point ahead in the middle lane.
 	static GameObject Obstacle(GameObject parent, int layer, float x, float z)
 	{
@@ -252,6 +262,7 @@ public static partial class Scene
 		if (kind == 0)
 		{
 			ru.m_end = Obj("end", root, 0, 0, 30).transform;
+			Floor(other, -3, 3, 0, 30);
 			for (int i = 0; i < 5; i++) Obj("slot" + i, ou.coin, 0, 0.5f, 4 + i * 4);
 			ou.skill = Obj("skill", root, 0, 0.5f, 25);
 			ou.letter = Obj("letter", root, 0, 0.5f, 27);
@@ -261,6 +272,8 @@ public static partial class Scene
 		else
 		{
 			float side = kind == 2 ? 1 : -1;
+			Floor(other, -3, 3, 0, 23);
+			Floor(other, kind == 2 ? 0 : -12, kind == 1 ? 0 : 12, 17, 23);
 			ru.m_end = Obj("end", root, side * 12, 0, 20).transform;
 			ru.m_end.rotation = Quaternion.Euler(0, side * 90, 0);
 			Trigger("end1", other, new Vector3(side * 8, 1, 20), new Vector3(1, 3, 8), 0, "end");
@@ -315,7 +328,7 @@ public static partial class Scene
 		GameObject coin = Prefab(Trigger("coin30", null, Vector3.zero, new Vector3(6, 3, 6), 0, "coin"));
 		CoinMove cm = Add<CoinMove>(coin);
 		cm.ani = Clips(coin, "round");
-		cm.coin = Trigger("coinBody", coin, Vector3.zero, new Vector3(3, 2, 3), 13).transform;
+		cm.coin = Trigger("coinBody", coin, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 13).transform;
 		for (int i = 1; i <= 4; i++) Prefab(Trigger("skill" + i + "03", null, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 15 + i, "skill" + i));
 		Prefab(Trigger("treasure box02", null, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 0, "treasure box"));
 		foreach (string dead in new[] { "dead_tanxianjia2", "dead_nvTanxianjia", "dead_RenZhe", "dead_Monster", "dead_kexuejia", "dead_nanShibing", "dead_nvshibing" })

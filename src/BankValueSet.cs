@@ -15,7 +15,7 @@ public class BankValueSet : MonoBehaviour {
 		count = int.Parse(_item.Id);
 		if(infoLabel != null){
 			infoLabel.text = "您将获得 "+mountLabel.text;
-			if(count < 20023 ){
+			if(count < 20023 || count == 20069){
 				infoLabel.text+=" 金币";
 			}else{
 				infoLabel.text+=" 钻石";

@@ -151,11 +151,15 @@ public class UpgradeStore : MonoBehaviour
                 //play udgraded sound
                 levelupSource.Play();
                 item.Level = level;
-                PersistValues.mission10027.Complete = 1;
+                if (PersistValues.mission10027.Complete == 0) {
+                    PersistValues.mission10027.Complete = 1;
+                }
                 if (level == 5) {
-                    PersistValues.mission10028.Complete = 1;
+                    if (PersistValues.mission10028.Complete == 0) {
+                        PersistValues.mission10028.Complete = 1;
+                    }
                     PersistValues.mission10029.CurrentProgress++;
-                    if (PersistValues.mission10029.CurrentProgress == PersistValues.mission10029.Progress) {
+                    if (PersistValues.mission10029.CurrentProgress == PersistValues.mission10029.Progress && PersistValues.mission10029.Complete == 0) {
                         PersistValues.mission10029.Complete = 1;
                     }
                 }

@@ -133,7 +133,8 @@ public class MenuTests
 	{
 		Game.Start();
 		See("click Control ShowStore", "click storePanel BankPage", "click bankPage Buy20019");
-		Has("storePanel/bankPage/goldPack/amount", "4,000", "storePanel/bankPage/goldPack/price", "6", "storePanel/bankPage/diamondPack/amount", "10", "storePanel/bankPage/diamondPack/price", "6");
+		Has("storePanel/bankPage/goldPack/amount", "4,000", "storePanel/bankPage/goldPack/price", "6", "storePanel/bankPage/diamondPack/amount", "10", "storePanel/bankPage/diamondPack/price", "6",
+			"storePanel/bankPage/goldPack/info", "您将获得 4,000 金币", "storePanel/bankPage/diamondPack/info", "您将获得 10 钻石");
 		Assert.True(Open("coinPayPanel"));
 		See("click bankPage BuyCoinNo", "click bankPage Buy20023", "click bankPage BuyDiamondNo");
 		Assert.False(Open("coinPayPanel") || Open("diamondPayPanel"));

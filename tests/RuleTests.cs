@@ -182,7 +182,8 @@ public class RuleTests
 		Assert.Equal(new[] { 5, 20000 - 300 - 600 - 1800 - 5400, 30 - 9 }, new[] { PersistValues.item20010.Level, PersistValues.getGold(), PersistValues.getDiamond() });
 		Click("storePanel", "upgrade20033", 6);
 		Assert.Equal(new[] { 5, 11900 - 250 - 500 - 1800 - 5000, 21 - 18 }, new[] { PersistValues.item20033.Level, PersistValues.getGold(), PersistValues.getDiamond() });
-		Assert.Equal(1, PersistValues.mission10028.Complete);
+		// Missions 10027 and 10028 each raise the multiplier once, whichever upgrade completes them.
+		Assert.Equal(new[] { 1, 3 }, new[] { PersistValues.mission10028.Complete, PersistValues.ScoreMultiplier });
 		Assert.Equal(11f + 3, buttoncontrol.self.MagnetLastTime);
 	}
 

@@ -325,6 +325,15 @@ public class RunTests
 	}
 
 	[Fact]
+	public void Fall_OffTheRoadTheRunnerFallsAndDiesStraightToTheFailPanel()
+	{
+		Game.StartTaught();
+		Game.Do("click Control TapBegin", "wait 2", "swipe left", "wait 1", "swipe left", "wait 1", "swipe left", "wait 2");
+		Assert.True(Runner.position.y <= -12);
+		AssertPanels("failPanel", "revivePanel");
+	}
+
+	[Fact]
 	public void Missions_ARunPast260MetresDoublesTheNextRunsScorePerSecond()
 	{
 		Game.StartTaught();
@@ -393,20 +402,23 @@ public class RunTests
 		Assert.Equal(panel == "pausePanel", Runner.position.z > 20);
 	}
 
-	[Fact]
-	public void Magnet_PullsInTheRowBesideTheRunnerForItsTimePlusItsUpgrade()
+	[Theory]
+	[InlineData(false, 0)]
+	[InlineData(true, 5)]
+	public void Magnet_PullsInTheRowBesideTheRunnerForItsTimePlusItsUpgrade(bool magnet, int coins)
 	{
 		Game.StartTaught();
 		PersistValues.item20033.Level = 5;
 		Game.Do("click Control TapBegin");
 		Game.Turn(2);
 		// The seeded road lays no magnet in the first 100 s: this is what running over one calls.
-		player.self.ActiveMagnet();
+		if (magnet) player.self.ActiveMagnet();
 		float on = Time.time;
 		Game.Do("swipe right");
 		Until(() => Runner.position.z > 154);
 		Game.Do("swipe left", "wait 1");
-		Assert.Equal(5, Bc.CurCoin);
+		Assert.Equal(coins, Bc.CurCoin);
+		if (!magnet) return;
 		Game.Turn(1);
 		Until(() => Time.time > on + 13.5f);
 		Assert.True(player.magnet);

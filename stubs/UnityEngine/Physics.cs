@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's API: colliders, the character controller and plain trigger
-// checks (boxes; the floor is the plane y = 0).
+// checks (boxes; the controller stands on the tops of solid, non-trigger boxes).
 using System;
 using System.Collections.Generic;
 
@@ -65,17 +65,30 @@ namespace UnityEngine
 			s = new Vector3(2 * radius, Math.Max(height, 2 * radius), 2 * radius);
 		}
 
-		// Moves by motion, standing on the floor (y = 0) when it would go below; then checks triggers.
+		// Moves by motion, standing on the top of a solid box under it that it would go below (one
+		// it stood on or above before the move, or could step up onto); then checks triggers.
 		public void Move(Vector3 motion)
 		{
 			Transform t = transform;
-			t.position = t.position + motion;
 			Vector3 min, max;
 			WorldBounds(out min, out max);
-			if (min.y < 0) t.position = t.position + new Vector3(0, -min.y, 0);
-			isGrounded = min.y <= 1e-4f && motion.y <= 0;
+			float before = min.y;
+			t.position = t.position + motion;
+			WorldBounds(out min, out max);
+			float floor = float.MinValue;
+			foreach (Collider c in Host.colliders)
+			{
+				if (c.isTrigger || c is CharacterController || !c.Live) continue;
+				Vector3 cmin, cmax;
+				c.WorldBounds(out cmin, out cmax);
+				if (min.x < cmax.x && cmin.x < max.x && min.z < cmax.z && cmin.z < max.z && cmax.y <= before + StepOffset && cmax.y > floor) floor = cmax.y;
+			}
+			isGrounded = motion.y <= 0 && min.y <= floor + 1e-4f;
+			if (min.y < floor) t.position = t.position + new Vector3(0, floor - min.y, 0);
 			Physics.Check(this);
 		}
+
+		const float StepOffset = 0.3f;
 
 		internal override void CopyFrom(Component source)
 		{
@@ -95,12 +108,18 @@ namespace UnityEngine
 		internal static void CheckAll()
 		{
 			foreach (Collider c in Host.colliders.ToArray())
-				if (c is CharacterController) Check((CharacterController)c);
+				if (c is CharacterController) Check((CharacterController)c, true);
 		}
 
-		// New overlaps send OnTriggerEnter, ended ones OnTriggerExit, to both objects. A trigger or
-		// controller that was switched off or destroyed just drops out, with no message (as in Unity).
-		internal static void Check(CharacterController cc)
+		// The controller's skin: an overlap, once begun, lasts while the boxes are this close.
+		const float Skin = 0.08f;
+
+		// New overlaps send OnTriggerEnter, ended ones OnTriggerExit, to both objects. An overlap
+		// ends at the frame's check only, as the engine's physics step sees it, and only once the
+		// boxes are apart by more than the skin, so a trigger that keeps at the controller's edge
+		// enters once. A trigger or controller that was switched off or destroyed just drops out,
+		// with no message (as in Unity).
+		internal static void Check(CharacterController cc, bool frame = false)
 		{
 			HashSet<Collider> set;
 			if (!inside.TryGetValue(cc, out set)) inside[cc] = set = new HashSet<Collider>();
@@ -110,7 +129,7 @@ namespace UnityEngine
 			foreach (Collider t in new List<Collider>(set))
 			{
 				if (!t.Live || !t.isTrigger) { set.Remove(t); continue; }
-				if (Overlap(min, max, t)) continue;
+				if (!frame || Overlap(min - Vector3.one * Skin, max + Vector3.one * Skin, t)) continue;
 				set.Remove(t);
 				Send(cc, t, "OnTriggerExit");
 				if (!cc.Live) { set.Clear(); return; }
