@@ -31,6 +31,7 @@ public static class Commands
 			{
 				case "wait": Host.Run(float.Parse(w[1], inv)); return "";
 				case "click": return Click(w);
+				case "receipt": Host.QueueMessage("Control", "setTran", w[1]); Host.QueueMessage("Control", "setVal", ""); return "";
 				case "swipe": return Swipe(w[1]);
 				case "tap":
 					int button = w.Length > 1 ? int.Parse(w[1]) : 0;
@@ -57,19 +58,30 @@ public static class Commands
 
 	static Vector2 Center() { return new Vector2(Screen.width / 2, Screen.height / 2); }
 
-	// What an NGUI button does when pressed: SendMessage to its target object.
+	// Presses the shown button that sends w[2] to the object w[1]; no button here has an argument.
 	static string Click(string[] w)
 	{
-		GameObject go = GameObject.Find(w[1]);
-		if (go == null) return "no active object: " + w[1] + "\n";
-		bool found = false;
-		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-			for (Type t = mb.GetType(); t != typeof(MonoBehaviour) && !found; t = t.BaseType)
-				found = t.GetMethod(w[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null;
-		if (!found) return "no receiver for " + w[2] + " on " + w[1] + "\n";
-		if (w.Length > 3) go.SendMessage(w[2], w[3]);
-		else go.SendMessage(w[2]);
+		GameObject root = GameObject.Find("UI Root");
+		UIButtonMessage button = root != null && w.Length == 3 ? Shown(root.transform, w[1], w[2], true) : null;
+		if (button == null) return "no shown button sends " + string.Join(" ", w, 2, w.Length - 2) + " to " + w[1] + "\n";
+		button.OnClick();
 		return "";
+	}
+
+	// A button shows while its own object and its panel (a child of the UI root) are active; as in
+	// Unity 3, an object between them does not hide it (RunStat hides `skills`, then shows the
+	// buttons under it one by one).
+	static UIButtonMessage Shown(Transform t, string target, string message, bool panels)
+	{
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform c = t.GetChild(i);
+			if (panels && !c.gameObject.active) continue;
+			UIButtonMessage b = c.GetComponent<UIButtonMessage>();
+			if (b != null && c.gameObject.active && b.functionName == message && (b.target != null ? b.target : c.gameObject).name == target) return b;
+			if ((b = Shown(c, target, message, false)) != null) return b;
+		}
+		return null;
 	}
 
 	// A drag across the screen, as scoll reads it: press, move 60 pixels, release.

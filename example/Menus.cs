@@ -3,8 +3,8 @@
 //
 // Each panel sits under the UI root, named after the buttoncontrol field that holds it, and starts
 // hidden; a dialog that must stay hidden when its panel opens (SetActiveRecursively activates every
-// child) is a panel of its own under the UI root. A button here is what its NGUI button would send:
-// `click TARGET MESSAGE`, TARGET being the object whose script has the method (see the README).
+// child) is a panel of its own under the UI root. Each button is a UIButtonMessage (Sends) on the
+// object that the scripts show and hide: `click TARGET MESSAGE` presses it while it shows (see the README).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -83,19 +83,13 @@ public static partial class Scene
 		GameObject daily = Panel(bc, "dailyPanel");
 		GameObject dailyDone = Panel(bc, "dailyfinishPanel");
 		GameObject quit = Panel(bc, "pannelgameobject");
-		GameObject coinPay = Obj("coinPayPanel", ui);
-		GameObject diamondPay = Obj("diamondPayPanel", ui);
 
-		BuildStore(bc, store, bank, box, coinPay, diamondPay);
+		BuildStore(bc, store, bank, box);
 		BuildBox(box, store);
 		Label(bank, "title", "Bank");
 		Common bankMoney = Add<Common>(bank);
-		BuildBank(bank, bank, coinPay, diamondPay, bankMoney.coinLabel = Label(bank, "gold"), bankMoney.diamondLabel = Label(bank, "diamonds"));
-		Label(bank, "back", "Back");
-		// The pay dialogs of both bank pages: their buttons send BuyCoinYes/BuyCoinNo and
-		// BuyDiamondYes/BuyDiamondNo to the BankPage that opened them (bankPage or bankPanel).
-		Label(coinPay, "text", "Buy this gold pack with TomPay?");
-		Label(diamondPay, "text", "Buy this diamond pack with TomPay?");
+		BuildBank(bank, bank, bankMoney.coinLabel = Label(bank, "gold"), bankMoney.diamondLabel = Label(bank, "diamonds"));
+		Sends(Label(bank, "back", "Back").gameObject, bank, "ExitBankPanel");
 
 		BuildMissions(missions);
 		BuildStats(stats);
@@ -103,17 +97,17 @@ public static partial class Scene
 		BuildDaily(daily, mt);
 		Label(dailyDone, "text", "Daily word complete!");
 		Label(quit, "text", "Quit the game?");
-		Label(quit, "yes", "Yes");
-		Label(quit, "no", "No");
+		Sends(Label(quit, "yes", "Yes").gameObject, control, "QuitmyYes");
+		Sends(Label(quit, "no", "No").gameObject, control, "QuitmyNo");
 		BuildNoMoney(box, bank);
 
-		foreach (GameObject panel in new[] { store, missions, stats, box, bank, free, daily, dailyDone, quit, coinPay, diamondPay })
+		foreach (GameObject panel in new[] { store, missions, stats, box, bank, free, daily, dailyDone, quit })
 			panel.SetActiveRecursively(false);
 	}
 
 	// The store: Store (tabs, pages, the character carousel), PowerupStore, UpgradeStore and RoleStore
 	// all on the panel, so every store button sends to storePanel; the bank page has its BankPage.
-	static void BuildStore(buttoncontrol bc, GameObject panel, GameObject bank, GameObject box, GameObject coinPay, GameObject diamondPay)
+	static void BuildStore(buttoncontrol bc, GameObject panel, GameObject bank, GameObject box)
 	{
 		Store st = Add<Store>(panel);
 		PowerupStore ps = Add<PowerupStore>(panel);
@@ -127,11 +121,13 @@ public static partial class Scene
 		st.diamondLabel = common.diamondLabel = Label(st.common, "diamonds");
 		st.storeButton = Button(panel, "storeTab", "text", "Power-ups");
 		st.characterButton = Button(panel, "characterTab", "text", "Characters");
-		bc.bankbutton = Obj("bankbutton", panel);
+		Sends(st.storeButton.gameObject, panel, "StorePage");
+		Sends(st.characterButton.gameObject, panel, "CharacterPage");
+		bc.bankbutton = Sends(Obj("bankbutton", panel), panel, "BankPage");
 		Label(bc.bankbutton, "text", "Bank");
-		st.freeBtn = Obj("freeButton", panel);
+		st.freeBtn = Sends(Obj("freeButton", panel), panel, "ClickFreeCoin");
 		Label(st.freeBtn, "text", "Free coins");
-		Label(panel, "back", "Back");
+		Sends(Label(panel, "back", "Back").gameObject, panel, "mainMenu");
 
 		// The store page: the item list (ItemSort's order: a title, five power-ups, a title, seven upgrades).
 		st.storePage = Obj("storePage", panel);
@@ -153,8 +149,8 @@ public static partial class Scene
 			typeof(PowerupStore).GetField("priceLabel" + id).SetValue(ps, labels[1]);
 			typeof(PowerupStore).GetField("desLabel" + id).SetValue(ps, labels[2]);
 			typeof(PowerupStore).GetField("infoLabel" + id).SetValue(ps, labels[3]);
-			row.button_buy = Button(row.gameObject, "buy", "text", "Buy", "buy").gameObject;
-			if (id == "20009") Label(row.button_buy, "open", "Open one now");
+			row.button_buy = Sends(Button(row.gameObject, "buy", "text", "Buy", "buy").gameObject, panel, "buy" + id);
+			if (id == "20009") Sends(Label(row.button_buy, "open", "Open one now").gameObject, panel, "OpenBox");
 		}
 		title = Obj("upgradesTitle", list);
 		Label(title, "text", "Upgrades");
@@ -175,7 +171,7 @@ public static partial class Scene
 			set.moneySprite = Add<UISprite>(Obj("money", row.gameObject));
 			set.moneySprite.spriteName = "gold";
 			set.buyButton = Button(row.gameObject, "upgrade", "text", "Upgrade", "upgrade");
-			row.button_buy = set.buyButton.gameObject;
+			row.button_buy = Sends(set.buyButton.gameObject, panel, "upgrade" + id);
 		}
 		im.itemSelfAll = rows.ToArray();
 		sort.itemAll = all.ToArray();
@@ -196,28 +192,28 @@ public static partial class Scene
 		st.touYing = Obj("shadow", cp).transform;
 		st.touYingScale0 = Vector3.one;
 		st.touYingScale1 = new Vector3(1.5f, 1, 1.5f);
-		st.leftButton = Obj("leftButton", cp);
+		st.leftButton = Sends(Obj("leftButton", cp), panel, "leftCharacter");
 		Label(st.leftButton, "text", "<");
-		st.rightButton = Obj("rightButton", cp);
+		st.rightButton = Sends(Obj("rightButton", cp), panel, "rightCharacter");
 		Label(st.rightButton, "text", ">");
 		rs.nameObj = Obj("names", cp);
 		rs.names = new GameObject[7];
 		for (int i = 0; i < 7; i++) rs.names[i] = Label(rs.nameObj, "name" + i, roleNames[i]).gameObject;
 		rs.activeButton = Button(cp, "activeButton");
-		rs.activeButtonObj = rs.activeButton.gameObject;
+		rs.activeButtonObj = Sends(rs.activeButton.gameObject, panel, "ActiveRole");
 		rs.activeLabel = Label(rs.activeButtonObj, "text");
 		rs.buyButton = Button(cp, "buyButton");
-		rs.buyButtonObj = rs.buyButton.gameObject;
+		rs.buyButtonObj = Sends(rs.buyButton.gameObject, panel, "BuyRole");
 		rs.buyLabel = Label(rs.buyButtonObj, "price");
 		rs.goldIcon = Label(rs.buyButtonObj, "goldIcon", "gold").gameObject;
 		rs.diamondIcon = Label(rs.buyButtonObj, "diamondIcon", "diamonds").gameObject;
 		rs.exchangeButton = Button(cp, "exchangeButton");
-		rs.exchangeButtonObj = rs.exchangeButton.gameObject;
+		rs.exchangeButtonObj = Sends(rs.exchangeButton.gameObject, panel, "BuyRole");
 		rs.exchangeLabel = Label(rs.exchangeButtonObj, "fragments");
 		rs.fragment_20031Icon = Label(rs.exchangeButtonObj, "fragment20031Icon", "Taylor fragments").gameObject;
 		rs.fragment_20032Icon = Label(rs.exchangeButtonObj, "fragment20032Icon", "Mary fragments").gameObject;
 		rs.boxButton = Button(cp, "boxButton", "text", "Open a chest for fragments");
-		rs.boxButtonObj = rs.boxButton.gameObject;
+		rs.boxButtonObj = Sends(rs.boxButton.gameObject, panel, "BuyBox");
 		rs.boxTween = Add<TweenScale>(rs.boxButtonObj);
 		rs.boxTween.from = Vector3.one;
 		rs.boxTween.to = new Vector3(1.1f, 1.1f, 1);
@@ -226,7 +222,7 @@ public static partial class Scene
 
 		// The bank page.
 		st.bankPage = Obj("bankPage", panel);
-		BuildBank(st.bankPage, bank, coinPay, diamondPay, st.coinLabel, st.diamondLabel);
+		BuildBank(st.bankPage, bank, st.coinLabel, st.diamondLabel);
 	}
 
 	// One row of the item list: the row (ItemSelf, its background sprite) with its count (or level),
@@ -234,7 +230,7 @@ public static partial class Scene
 	static ItemSelf Item(GameObject list, string id, ItemManager im, ItemSort sort, out UILabel[] labels)
 	{
 		GameObject go = Obj("item" + id, list);
-		ItemSelf row = Add<ItemSelf>(go);
+		ItemSelf row = Add<ItemSelf>(Sends(go, null, "OnPressItem"));
 		row.mItemManager = im;
 		row.mItemSort = sort;
 		row.backgroundSprite = Add<UISprite>(Obj("background", go));
@@ -246,16 +242,30 @@ public static partial class Scene
 		return row;
 	}
 
-	static void BuildBank(GameObject page, GameObject bankPanel, GameObject coinPay, GameObject diamondPay, UILabel gold, UILabel diamonds)
+	static void BuildBank(GameObject page, GameObject bankPanel, UILabel gold, UILabel diamonds)
 	{
 		BankPage bp = Add<BankPage>(page);
 		bp.bankPanel = bankPanel;
-		bp.coinPayPanel = coinPay;
-		bp.diamondPayPanel = diamondPay;
+		bp.coinPayPanel = PayDialog(page, "coinPayPanel", "BuyCoin", "Buy this gold pack with TomPay?");
+		bp.diamondPayPanel = PayDialog(page, "diamondPayPanel", "BuyDiamond", "Buy this diamond pack with TomPay?");
 		bp.coinLabel = gold;
 		bp.diamondLabel = diamonds;
 		bp.set20069 = Pack(page, "goldPack");
 		bp.set20073 = Pack(page, "diamondPack");
+		Sends(bp.set20069.gameObject, page, "Buy20019");
+		Sends(bp.set20073.gameObject, page, "Buy20023");
+	}
+
+	// A bank page's own pay dialog, a panel of its own: Yes and No send BuyCoinYes/BuyCoinNo (or
+	// BuyDiamondYes/BuyDiamondNo) to that page.
+	static GameObject PayDialog(GameObject page, string name, string buy, string text)
+	{
+		GameObject dialog = Obj(name, ui);
+		Label(dialog, "text", text);
+		Sends(Label(dialog, "yes", "Yes").gameObject, page, buy + "Yes");
+		Sends(Label(dialog, "no", "No").gameObject, page, buy + "No");
+		dialog.SetActiveRecursively(false);
+		return dialog;
 	}
 
 	static BankValueSet Pack(GameObject page, string name)
@@ -319,7 +329,7 @@ public static partial class Scene
 			set.iconYesFinishName = "mission done";
 			typeof(MissionStat).GetField("mission" + id).SetValue(ms, row);
 		}
-		Label(panel, "back", "Main menu");
+		Sends(Label(panel, "back", "Main menu").gameObject, panel, "MainMenu");
 	}
 
 	static void BuildStats(GameObject panel)
@@ -335,7 +345,7 @@ public static partial class Scene
 		us.maxCoinPerRunLabel = Label(panel, "bestCoins");
 		us.maxDisPerRunLabel = Label(panel, "bestDistance");
 		us.maxScorePerRunLabel = Label(panel, "bestScore");
-		Label(panel, "back", "Menu");
+		Sends(Label(panel, "back", "Menu").gameObject, panel, "ClickMenu");
 	}
 
 	static void BuildFree(GameObject panel)
@@ -344,12 +354,12 @@ public static partial class Scene
 		Label(panel, "title", "Free coins");
 		fp.coinLabel = Label(panel, "gold");
 		fp.diamondLabel = Label(panel, "diamonds");
-		fp.registerArea = Obj("register", panel);
+		fp.registerArea = Sends(Obj("register", panel), panel, "Register");
 		Label(fp.registerArea, "text", "Register your name and email");
-		fp.moreCoinObj = Obj("moreCoin", panel);
+		fp.moreCoinObj = Sends(Obj("moreCoin", panel), panel, "MoreCoin");
 		Label(fp.moreCoinObj, "text", "More coins: offers");
-		Label(panel, "video", "Watch a video: +2000 gold");
-		Label(panel, "back", "Return");
+		Sends(Label(panel, "video", "Watch a video: +2000 gold").gameObject, panel, "MoreGame");
+		Sends(Label(panel, "back", "Return").gameObject, panel, "Return");
 	}
 
 	// The daily panel: mytime's labels (today's word, the time left, the streak's days) and its
@@ -375,7 +385,7 @@ public static partial class Scene
 		Label(mt.wanchenButton, "text", "Today's word is complete: come back tomorrow");
 		mt.notwanchenButton = Obj("notDoneButton", panel);
 		Label(mt.notwanchenButton, "text", "Pick up the letters on the road: each day's word gives diamonds");
-		Label(panel, "back", "Close");
+		Sends(Label(panel, "back", "Close").gameObject, control, "HideDailyPanel");
 
 		// The run panel's letters (runPanelDaily) light up the same way as they are picked up.
 		Gray(mt.playzimu1, mt.playzimu2, mt.playzimu3, mt.playzimu4);
@@ -392,6 +402,8 @@ public static partial class Scene
 		nm.noMoneyDialog = Obj("noMoney", dialogs);
 		Label(nm.noMoneyDialog, "text", "Not enough money. Missing:");
 		nm.label = Label(nm.noMoneyDialog, "shortfall");
+		Sends(Label(nm.noMoneyDialog, "close", "Close").gameObject, dialogs, "Close");
+		Sends(Label(nm.noMoneyDialog, "shop", "Open the bank").gameObject, dialogs, "OpenShop");
 		string[] kinds = { "gold", "diamonds", "Taylor fragments", "Mary fragments", "dollars" };
 		string[] gets = { "Get gold in the bank", "Get diamonds in the bank", "Open chests for Taylor fragments", "Open chests for Mary fragments", "Get dollars" };
 		nm.typeItems = new GameObject[5];
@@ -403,8 +415,12 @@ public static partial class Scene
 		}
 		nm.comfirmDialog = Obj("confirm", dialogs);
 		Label(nm.comfirmDialog, "text", "Are you sure?");
+		Sends(Label(nm.comfirmDialog, "yes", "Yes").gameObject, dialogs, "ConfirmYes");
+		Sends(Label(nm.comfirmDialog, "no", "No").gameObject, dialogs, "ConfirmNo");
 		nm.buyBoxDialog = Obj("buyBox", dialogs);
 		Label(nm.buyBoxDialog, "text", "Buy a treasure chest?");
+		Sends(Label(nm.buyBoxDialog, "yes", "Yes").gameObject, dialogs, "BuyBox");
+		Sends(Label(nm.buyBoxDialog, "no", "No").gameObject, dialogs, "CloseBuyBoxDialog");
 		nm.noMoneyDialog.SetActiveRecursively(false);
 		nm.comfirmDialog.SetActiveRecursively(false);
 		nm.buyBoxDialog.SetActiveRecursively(false);
@@ -443,6 +459,8 @@ public static partial class Scene
 		Add<UIRoot>(ui);
 		GameObject panel = Obj("viewer", ui);
 		tm._label_info = Label(panel, "info", "Position : 0");
+		Sends(Label(panel, "left", "<").gameObject, go, "LeftRotate");
+		Sends(Label(panel, "right", ">").gameObject, go, "RightRotate");
 		Readout(panel, "view", () =>
 		{
 			string playing = ani.IsPlaying(tm.action0) ? tm.action0 : ani.IsPlaying(tm.action1) ? tm.action1 : "none";

@@ -45,6 +45,15 @@ public static partial class Scene
 		return label;
 	}
 
+	// An NGUI button (UIButtonMessage): pressing it sends message to target, its own object when null.
+	public static GameObject Sends(GameObject go, GameObject target, string message)
+	{
+		UIButtonMessage b = Add<UIButtonMessage>(go);
+		b.target = target;
+		b.functionName = message;
+		return go;
+	}
+
 	// A widget that a TweenPosition moves from x = fromX to x = toX when its UIButtonTween plays.
 	public static UIButtonTween Slide(GameObject parent, string name, float fromX, float toX, string finished = null)
 	{
@@ -356,6 +365,13 @@ public static partial class Scene
 		mp.moreButton = bc.moregameTween.transform;
 		mp.missionButton = bc.missionTween.transform;
 		mp.statsButton = bc.staicTween.transform;
+		Sends(mp.playButton.gameObject, control, "TapBegin");
+		Sends(mp.shopButton.gameObject, control, "ShowStore");
+		Sends(mp.moreButton.gameObject, main, "ClickMoreGame");
+		Sends(mp.missionButton.gameObject, control, "ShowMission");
+		Sends(mp.statsButton.gameObject, control, "ShowStat");
+		Sends(bc.dailyTween.gameObject, control, "ShowDailyPanel");
+		Sends(Obj("quitButton", main), control, "Quitmy");
 
 		GameObject run = bc.runPanel = Obj("runPanel", ui);
 		RunStat rs = bc.runStart = Add<RunStat>(run);
@@ -374,6 +390,9 @@ public static partial class Scene
 		rs._labelTime = Label(rs.invincibleButton, "time");
 		rs.accelerationButton = Obj("accelerationButton", rs.skills);
 		rs._labelTime2 = Label(rs.accelerationButton, "time");
+		Sends(rs.invincibleButton, run, "ActiveInvincible");
+		Sends(rs.accelerationButton, run, "ActiveAcceleration");
+		rs.pauseButton = Sends(Obj("pauseButton", run), control, "TapPause");
 		rs.tipsMethod = new[] { 100, 250, 500, 1000, 2000, 3000 };
 		rs.countDownSprite = Add<UISprite>(Obj("countDown", run));
 		run.SetActiveRecursively(false);
@@ -397,6 +416,9 @@ public static partial class Scene
 		bc.PasueNewTween = Slide(pause, "newGameButton", 400, 0);
 		bc.PasueResumeTween = Slide(pause, "resumeButton", 400, 0);
 		bc.wenziTween = Slide(pause, "title", 400, 0);
+		Sends(bc.PasueResumeTween.gameObject, pause, "ResumeGame");
+		Sends(bc.PasueNewTween.gameObject, pause, "ConfirmNewGame");
+		Sends(bc.PasueMainween.gameObject, pause, "ConfirmMainMenu");
 		pause.SetActiveRecursively(false);
 
 		GameObject fail = bc.failPanel = Obj("failPanel", ui);
@@ -410,6 +432,9 @@ public static partial class Scene
 		bc.FailstoreTween = Slide(fail, "storeButton", 400, 0);
 		bc.FailRunagainTween = Slide(fail, "runAgainButton", 400, 0);
 		bc.FailwenziTween = Slide(fail, "title", 400, 0);
+		Sends(bc.FailRunagainTween.gameObject, fail, "RunAgain");
+		Sends(bc.FailMainween.gameObject, fail, "MainMenu");
+		Sends(bc.FailstoreTween.gameObject, fail, "ShowStore");
 		fail.SetActiveRecursively(false);
 
 		GameObject revive = bc.revivePanel = Obj("revivePanel", ui);
@@ -419,6 +444,8 @@ public static partial class Scene
 		bc.reviveBackGroundTween = Slide(revive, "background", 400, 0);
 		rp.coinLabel = Label(revive, "coin");
 		rp.diamondLabel = Label(revive, "diamond");
+		rp.continueButton = Add<UIImageButton>(Sends(Obj("continueButton", revive), revive, "ClickContinue"));
+		rp.skipButton = Add<UIImageButton>(Sends(Obj("skipButton", revive), revive, "ClickSkip"));
 		rp.cards = new Transform[3];
 		rp.pivots = new Transform[3];
 		for (int i = 0; i < 3; i++)
@@ -430,6 +457,7 @@ public static partial class Scene
 		Add<Loading>(bar.gameObject).slider = bar;
 		rp.revivePayPanel = Obj("revivePayPanel", ui);
 		Label(rp.revivePayPanel, "text", "Revive for " + PersistValues.ContinuePrice + " diamonds?");
+		Sends(Label(rp.revivePayPanel, "yes", "Yes").gameObject, revive, "Revive");
 		rp.revivePayPanel.SetActiveRecursively(false);
 		revive.SetActiveRecursively(false);
 
@@ -451,6 +479,8 @@ public static partial class Scene
 
 		bc.activeGamePayPanel = Obj("activeGamePayPanel", ui);
 		Label(bc.activeGamePayPanel, "text", "Activate the full game?");
+		Sends(Label(bc.activeGamePayPanel, "yes", "Yes").gameObject, control, "ActiveGameYes");
+		Sends(Label(bc.activeGamePayPanel, "no", "No").gameObject, control, "ActiveGameNo");
 		bc.activeGamePayPanel.SetActiveRecursively(false);
 	}
 

@@ -36,6 +36,9 @@ public class MenuTests
 
 	static string Right(int n) { return Times(n, "click storePanel rightCharacter"); }
 
+	// Opens (or closes) a row of the store's item list, which shows its buy or upgrade button.
+	static string Row(string id) { return "click item" + id + " OnPressItem"; }
+
 	int Left()
 	{
 		int[] hms = Regex.Match(Label("dailyPanel/time"), @"Time:(\d+):(\d+):(\d+)$").Groups.Cast<Group>().Skip(1).Select(g => int.Parse(g.Value)).ToArray();
@@ -70,7 +73,7 @@ public class MenuTests
 	{
 		Game.Start();
 		PersistValues.addGold(1400);
-		See("click Control ShowStore", "click storePanel buy20004", "click storePanel buy20005", "click storePanel buy20002");
+		See("click Control ShowStore", Row("20004"), "click storePanel buy20004", Row("20005"), "click storePanel buy20005", Row("20002"), "click storePanel buy20002");
 		Has(Items + "item20004/count", "1", Items + "item20005/count", "1", Items + "item20002/count", "0", "storePanel/common/gold", "100",
 			NoMoney + "shortfall", "900", NoMoney + "type0", "gold", NoMoney + "type1", null);
 		Money(100, 0);
@@ -81,7 +84,7 @@ public class MenuTests
 	{
 		Game.Start();
 		PersistValues.addGold(1100);
-		Chest("click Control ShowStore", "click storePanel OpenBox");
+		Chest("click Control ShowStore", Row("20009"), "click storePanel OpenBox");
 		Chest("click storePanel CharacterPage", Right(5), "click storePanel BuyBox", "click noMoneyDialog BuyBox");
 		See("click storePanel BuyBox");
 		Has(NoMoney + "shortfall", (500 - PersistValues.getGold()).ToString(), NoMoney + "type0", "gold", "noMoneyDialog/buyBox/text", null);
@@ -92,7 +95,7 @@ public class MenuTests
 	{
 		Game.Start();
 		PersistValues.addGold(8350);
-		See("click Control ShowStore", "click storePanel upgrade20034", Times(5, "click storePanel upgrade20011"), "wait 0.1");
+		See("click Control ShowStore", Row("20034"), "click storePanel upgrade20034", Row("20011"), Times(5, "click storePanel upgrade20011"), "wait 0.1");
 		Has(Items + "item20034/level", "bar 0.20, gold icon, button upgrade", Items + "item20034/price", "500",
 			Items + "item20011/level", "bar 0.76, diamond icon, button upgrade", NoMoney + "shortfall", "9", NoMoney + "type1", "diamonds");
 		Assert.Equal(9, int.Parse(Label(Items + "item20011/price")));
@@ -154,7 +157,7 @@ public class MenuTests
 		Game.Start();
 		PersistValues.addGold(100);
 		PersistValues.addDiamond(50);
-		See("click Control ShowStore", "click storePanel buy20004");
+		See("click Control ShowStore", Row("20004"), "click storePanel buy20004");
 		Has(NoMoney + "shortfall", "400", NoMoney + "type0", "gold", NoMoney + "get0", "Get gold in the bank", NoMoney + "type1", null);
 		See("click noMoneyDialog Close");
 		Assert.Null(Label(NoMoney + "shortfall"));
@@ -171,7 +174,7 @@ public class MenuTests
 	{
 		Game.Start();
 		PersistValues.addGold(2300);
-		See("click Control ShowStore", "click storePanel upgrade20010", "click storePanel CharacterPage", "click storePanel rightCharacter", "click storePanel BuyRole",
+		See("click Control ShowStore", Row("20010"), "click storePanel upgrade20010", "click storePanel CharacterPage", "click storePanel rightCharacter", "click storePanel BuyRole",
 			"click storePanel mainMenu", "click Control ShowMission", "wait 0.1");
 		Assert.Equal(17, Regex.Matches(shown, "^  " + Missions + @"m\d+/text: \S", RegexOptions.Multiline).Count);
 		Has(Missions + "m10001/text", "跑米数超过 260", Missions + "m10027/done", "done", Missions + "m10030/done", "done", Missions + "m10028/done", null,
@@ -229,6 +232,7 @@ public class MenuTests
 	{
 		Game.Start();
 		PersistValues.addDiamond(3);
+		PlayerPrefs.SetInt("HideFreeBtn", 1);
 		See("click Control ShowStore", "click storePanel ClickFreeCoin");
 		Has("freePanel/gold", "0", "freePanel/diamonds", "3");
 		Assert.NotNull(Label("freePanel/register/text"));

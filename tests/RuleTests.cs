@@ -137,6 +137,7 @@ public class RuleTests
 		PersistValues.addGold(8100);
 		PersistValues.addDiamond(9);
 		Click("Control", "ShowStore");
+		Click("item20013", "OnPressItem");
 		Click("storePanel", "upgrade20013", 5);
 		Click("storePanel", "mainMenu");
 		ObjectUtil piece = ObjectPool.self.getObject("normal1a").GetComponent<ObjectUtil>();
@@ -163,6 +164,7 @@ public class RuleTests
 		Game.Start();
 		PersistValues.addGold(1000);
 		Click("Control", "ShowStore");
+		Click("item20001", "OnPressItem");
 		Click("storePanel", "buy20001", 3);
 		Assert.Equal(2, PersistValues.item20001.Count);
 		Assert.Equal(250, PersistValues.getGold());
@@ -178,8 +180,10 @@ public class RuleTests
 		PersistValues.addGold(20000);
 		PersistValues.addDiamond(30);
 		Click("Control", "ShowStore");
+		Click("item20010", "OnPressItem");
 		Click("storePanel", "upgrade20010", 6);
 		Assert.Equal(new[] { 5, 20000 - 300 - 600 - 1800 - 5400, 30 - 9 }, new[] { PersistValues.item20010.Level, PersistValues.getGold(), PersistValues.getDiamond() });
+		Click("item20033", "OnPressItem");
 		Click("storePanel", "upgrade20033", 6);
 		Assert.Equal(new[] { 5, 11900 - 250 - 500 - 1800 - 5000, 21 - 18 }, new[] { PersistValues.item20033.Level, PersistValues.getGold(), PersistValues.getDiamond() });
 		Assert.Equal(1, PersistValues.mission10028.Complete);
@@ -216,7 +220,7 @@ public class RuleTests
 		Game.Start();
 		PersistValues.addGold(1000);
 		new[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 1 }.CopyTo(BoxPanel.probabilities, 0);
-		Game.Do("click Control ShowStore", "click storePanel OpenBox", "wait 5");
+		Game.Do("click Control ShowStore", "click item20009 OnPressItem", "click storePanel OpenBox", "wait 5");
 		Assert.Equal(new[] { 1, 500 }, new[] { PersistValues.item20032.Count, PersistValues.getGold() });
 		PersistValues.item20036.Unlocked = PersistValues.item20037.Unlocked = 1;
 		PersistValues.item20031.Count = PersistValues.item20032.Count = 30;

@@ -119,7 +119,7 @@ public class ServerTests
 		{
 			Game.Start(true, url);
 			buy.buyState = 0;
-			Game.Do("click Control setTran receipt-42", "click Control setVal", "wait 1");
+			Game.Do("receipt receipt-42", "wait 1");
 		});
 		Assert.Contains("\n/verifyiapreceipt_buy.php receipt=receipt-42 sandbox=0\n", log);
 		Assert.Equal(-1, buy.buyState);
@@ -166,7 +166,9 @@ public class ServerTests
 	{
 		Assert.Equal(tapjoy, web.self.Tapjoy);
 		Assert.False(PlayerPrefs.HasKey("HideFreeBtn"));
-		Game.Do("click Control ShowStore", "click Control ShowFreePanel");
+		Game.Do("click Control ShowStore");
+		// No button opens the free panel while the free-coin button is hidden.
+		buttoncontrol.self.ShowFreePanel();
 		Assert.False(Store.freeBtn.active);
 		Assert.True(buttoncontrol.self.bankbutton.active);
 		Assert.True(Free.moreCoinObj.active);
