@@ -270,6 +270,29 @@ public class MenuTests
 		Has(Items + "layout", "open: none, gaps: 45 50 50 50 50 50 20 50 50 50 50 50 50", Items + "item20010/upgrade/text", null);
 	}
 
+	// The issue 9 list: a button the scripts hide, or a message from outside the scene, is no button to press.
+	[Theory]
+	[InlineData("", "Control OnBillingResult 2")]
+	[InlineData("", "Control OnBillingResult 0")]
+	[InlineData("", "Control ActiveGameYes")]
+	[InlineData("click storePanel CharacterPage|" + "click storePanel rightCharacter|" + "click storePanel BuyRole", "storePanel BuyRole")]
+	[InlineData("click storePanel CharacterPage|" + "click storePanel rightCharacter|click storePanel rightCharacter|click storePanel rightCharacter|click storePanel rightCharacter", "storePanel ActiveRole")]
+	[InlineData("click storePanel CharacterPage", "storePanel leftCharacter")]
+	[InlineData("click storePanel mainMenu|click Control TapBegin|wait 1", "runPanel ActiveInvincible")]
+	[InlineData("click storePanel mainMenu|click Control TapBegin|wait 11", "runPanel ActiveInvincible")]
+	[InlineData("click storePanel mainMenu|click Control TapBegin|wait 1", "Control TapBegin")]
+	public void Buttons_AHiddenButtonOrAMessageFromOutsideIsRefusedAndChangesNothing(string before, string click)
+	{
+		Game.Start();
+		PersistValues.addGold(4000);
+		PersistValues.item20004.Count = before.EndsWith("wait 11") ? 1 : 0;
+		See(("click Control ShowStore|" + before).Split('|', StringSplitOptions.RemoveEmptyEntries));
+		int[] was = { PersistValues.getGold(), PersistValues.HasActiveGame, PersistValues.CurrentCharacter, PersistValues.item20004.Count };
+		string[] w = click.Split(' ');
+		Assert.Equal("no shown button sends " + string.Join(" ", w.Skip(1)) + " to " + w[0] + "\n", Game.Do("click " + click, "wait 0.5"));
+		Assert.Equal(was, new[] { PersistValues.getGold(), PersistValues.HasActiveGame, PersistValues.CurrentCharacter, PersistValues.item20004.Count });
+	}
+
 	[Fact]
 	public void Job30_ModelViewer_ClipsInTurnSlideTurnAndShake()
 	{
