@@ -93,35 +93,177 @@ public static class Commands
 		return "";
 	}
 
+	// The screen in the UI root's pixels: manualHeight high, as wide as the screen's shape makes it.
+	static float halfWidth, halfHeight;
+
 	public static string Show()
 	{
 		StringBuilder sb = new StringBuilder();
 		GameObject root = GameObject.Find("UI Root");
 		if (root != null)
 		{
+			halfHeight = root.GetComponent<UIRoot>().manualHeight / 2f;
+			halfWidth = halfHeight * Screen.width / Screen.height;
 			sb.Append("panels:");
 			Transform t = root.transform;
 			for (int i = 0; i < t.childCount; i++)
-				if (t.GetChild(i).gameObject.active) sb.Append(' ').Append(t.GetChild(i).name);
+				if (Shows(t.GetChild(i), t.GetChild(i).localPosition)) sb.Append(' ').Append(t.GetChild(i).name);
 			sb.Append('\n');
-			Labels(t, "", sb);
+			Labels(t, "", Vector3.zero, sb);
 		}
+		if (GameObject.Find("Player") != null) View(sb);
 		if (PersistValues.item20001 != null)
 			sb.Append("gold: ").Append(PersistValues.getGold()).Append("  diamonds: ").Append(PersistValues.getDiamond()).Append('\n');
 		return sb.ToString();
 	}
 
-	static void Labels(Transform t, string path, StringBuilder sb)
+	// On screen: within the screen's width and in the UI camera's depth (as deep as the screen is
+	// high), where the tweens and scripts move widgets in and out. Height is not checked: the store's
+	// list runs below the screen and scrolls there, which the example does not do.
+	static bool OnScreen(Vector3 at) { return Math.Abs(at.x) <= halfWidth && Math.Abs(at.z) <= halfHeight; }
+
+	// A panel shows while one of its objects is active and on screen (at its place under the UI root).
+	static bool Shows(Transform t, Vector3 at)
+	{
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform c = t.GetChild(i);
+			if ((c.gameObject.active && OnScreen(at + c.localPosition)) || Shows(c, at + c.localPosition)) return true;
+		}
+		return false;
+	}
+
+	static void Labels(Transform t, string path, Vector3 at, StringBuilder sb)
 	{
 		for (int i = 0; i < t.childCount; i++)
 		{
 			// Unity 3: a child's flag is its own, so an active label shows even under an inactive parent.
 			Transform c = t.GetChild(i);
 			string p = path + (path.Length > 0 ? "/" : "") + c.name;
-			UILabel label = c.GetComponent<UILabel>();
-			if (c.gameObject.active && label != null && !string.IsNullOrEmpty(label.text)) sb.Append("  ").Append(p).Append(": ").Append(label.text.Replace("\r", "").Replace("\n", " | ")).Append('\n');
-			Labels(c, p, sb);
+			string text = c.gameObject.active && OnScreen(at + c.localPosition) ? Shown(c, Worded(t)) : null;
+			if (!string.IsNullOrEmpty(text)) sb.Append("  ").Append(p).Append(": ").Append(text.Replace("\r", "").Replace("\n", " | ")).Append('\n');
+			Labels(c, p, at + c.localPosition, sb);
 		}
+	}
+
+	// What a widget shows: a label's text (a readout's as of now), a sprite's name, a bar's fill.
+	static string Shown(Transform c, bool worded)
+	{
+		ReadoutLabel readout = c.GetComponent<ReadoutLabel>();
+		if (readout != null) readout.Refresh();
+		UILabel label = c.GetComponent<UILabel>();
+		if (label != null) return label.text;
+		if (worded || Worded(c)) return null;
+		UISprite sprite = c.GetComponent<UISprite>();
+		UISlider bar = c.GetComponent<UISlider>();
+		if (sprite != null && sprite.spriteName != "") return "sprite " + sprite.spriteName;
+		return bar != null ? "bar " + bar.sliderValue.ToString("0.00", inv) : null;
+	}
+
+	// A readout among an object's children words the sprites and bars of the object and its children.
+	static bool Worded(Transform t)
+	{
+		for (int i = 0; i < t.childCount; i++)
+			if (t.GetChild(i).GetComponent<ReadoutLabel>() != null) return true;
+		return false;
+	}
+
+	// Within sight: up to 40 units ahead on the runner's way and 8 aside (the road's lanes are 2 apart).
+	const float Sight = 40, Aside = 8;
+	static readonly string[] moves = { "running", "jumping", "sliding", "turning left", "turning right", "stumbling" };
+
+	static object Field(object script, string name) { return script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script); }
+
+	static string At(Transform t)
+	{
+		Vector3 p = t.position;
+		return string.Format(inv, "x {0:0.0} y {1:0.0} z {2:0.0} facing {3:0}", p.x, p.y, p.z, t.eulerAngles.y);
+	}
+
+	// How far a point lies along the runner's way and to its right.
+	static float Along(Transform r, Vector3 p, out float across)
+	{
+		Vector3 d = p - r.position, f = r.forward;
+		across = d.x * f.z - d.z * f.x;
+		return d.x * f.x + d.z * f.z;
+	}
+
+	// The 3D view: the runner, the chaser, the road ahead within sight, the camera, the UI's height
+	// and the clouds, read from the scene's objects and their scripts' fields.
+	static void View(StringBuilder sb)
+	{
+		player p = player.self;
+		Transform r = p.transform;
+		GameObject dead = (GameObject)Field(buttoncontrol.self, "deadModel");
+		if (dead != null && dead.active) sb.Append("runner: down, ").Append(At(dead.transform));
+		else
+		{
+			CharacterAnimation ca = p.animationPlayer;
+			string[] clips = { ca.runName, ca.jumpName, ca.slideName, ca.leftSlideName, ca.rightSlideName, ca.fallName };
+			string move = "still";
+			for (int i = clips.Length - 1; i >= 0; i--)
+				if (ca.animation.IsPlaying(clips[i])) move = moves[i];
+			sb.Append("runner: ").Append(At(r)).Append(", ").Append(move);
+			if (p.ifTurn) sb.Append(", in a turn box");
+			if (player.magnet) sb.Append(", magnet");
+			ModelUtil look = p.modelUtil;
+			if (look.materialObj.Length > 0 && look.materialObj[0].renderer.material == look.transparentMaterial)
+				sb.Append(", skill material alpha ").Append(look.transparentMaterial.color.a.ToString("0.00", inv)).Append((bool)Field(p, "ifshan") ? " flashing" : "");
+		}
+
+		npc n = npc.self;
+		GameObject chaser = n.monsterNpcs.active ? n.monsterNpcs : n.humanNpcs.active ? n.humanNpcs : null;
+		float along, across;
+		sb.Append("\nchaser: ");
+		if (chaser == null) sb.Append("none");
+		else
+		{
+			along = Along(r, chaser.transform.position, out across);
+			sb.Append(chaser.name).Append(' ').Append(Math.Sqrt(along * along + across * across).ToString("0.0", inv)).Append(along > 0 ? " ahead" : " behind");
+		}
+
+		// The triggers on the road within sight, nearest first, with their distance and side.
+		var ahead = new System.Collections.Generic.SortedList<float, string>();
+		foreach (Collider c in UnityEngine.Object.FindObjectsOfType(typeof(Collider)))
+		{
+			string kind = c.isTrigger ? Kind(c.gameObject) : null;
+			along = Along(r, c.transform.position, out across);
+			if (kind == null || along < -1 || along > Sight || Math.Abs(across) > Aside) continue;
+			string lane = Math.Abs(across) < 1 ? "" : " (" + Math.Abs(across).ToString("0", inv) + (across < 0 ? " left)" : " right)");
+			while (ahead.ContainsKey(along)) along += 0.001f;
+			ahead.Add(along, kind + " " + along.ToString("0", inv) + lane);
+		}
+		sb.Append("\nahead: ").Append(ahead.Count > 0 ? string.Join(", ", ahead.Values) : "nothing");
+
+		Transform cam = Camera.main.transform;
+		smoothfollow follow = cam.GetComponent<smoothfollow>();
+		bool looking = follow.target != null && !(bool)Field(follow, "ifdead");
+		string mode = (bool)Field(cam.GetComponent<SplineController>(), "isPlaying") ? "spline flight" : looking && follow.iflook ? "smoothfollow" : (bool)Field(follow, "bWander") ? "wander" : "still";
+		sb.Append("\ncamera: ").Append(At(cam)).Append(", ").Append(mode);
+		if (looking) sb.Append(", looking at ").Append(follow.target.root.name);
+		sb.Append("\nui height: ").Append(GameObject.Find("UI Root").GetComponent<UIRoot>().manualHeight).Append("\nclouds: x");
+		foreach (Background cloud in UnityEngine.Object.FindObjectsOfType(typeof(Background)))
+			sb.Append(' ').Append(cloud.transform.position.x.ToString("0.0", inv));
+		sb.Append('\n');
+	}
+
+	// What a trigger on the road is, by the layers and tags that player.OnTriggerEnter reads.
+	static string Kind(GameObject go)
+	{
+		switch (go.layer)
+		{
+			case 9: return "deadly block";
+			case 10: return "wall";
+			case 11: return "stumble block";
+			case 12: return "low block";
+			case 28: return "monster";
+			case 14: return go.tag == "turn1" ? "turn left box" : go.tag == "turn2" ? "turn right box" : "turn both ways box";
+			case 16: return "coin pack";
+			case 17: return "magnet";
+			case 18: return "invincible";
+			case 19: return "acceleration";
+		}
+		return go.tag == "coin" ? "coin" : go.tag == "treasure box" ? "chest" : go.tag == "letter" ? "letter " + go.name.Substring(0, 1) : null;
 	}
 
 	static string Prefs(string key)

@@ -19,7 +19,7 @@ public class ReadoutLabel : MonoBehaviour
 	void OnEnable() { Refresh(); }
 	void LateUpdate() { Refresh(); }
 
-	void Refresh()
+	internal void Refresh()
 	{
 		if (label == null) label = GetComponent<UILabel>();
 		if (read != null) label.text = read();

@@ -45,10 +45,15 @@ public static partial class Scene
 		return label;
 	}
 
-	// A widget that a TweenPosition moves from x = fromX to x = toX when its UIButtonTween plays.
+	// A widget (a new child, or the given object) that a TweenPosition moves from x = fromX to x = toX
+	// when its UIButtonTween plays.
 	public static UIButtonTween Slide(GameObject parent, string name, float fromX, float toX, string finished = null)
 	{
-		GameObject go = Obj(name, parent, fromX);
+		return Slide(Obj(name, parent, fromX), fromX, toX, finished);
+	}
+
+	static UIButtonTween Slide(GameObject go, float fromX, float toX, string finished = null)
+	{
 		TweenPosition tp = Add<TweenPosition>(go);
 		tp.from = new Vector3(fromX, 0, 0);
 		tp.to = new Vector3(toX, 0, 0);
@@ -142,7 +147,10 @@ public static partial class Scene
 			CharacterAnimation ca = Add<CharacterAnimation>(model);
 			Clips(model, ca.runName, ca.jumpName, ca.slideName, ca.leftSlideName, ca.rightSlideName, ca.fallName);
 			Add<SoundPlay>(model);
-			Add<ModelUtil>(model);
+			ModelUtil look = Add<ModelUtil>(model);
+			look.materialObj = new[] { Obj("body", model) };
+			Add<Renderer>(look.materialObj[0]);
+			look.normalMaterial = new[] { new Material() };
 			model.active = i == 0;
 			p.characters[i] = model.transform;
 		}
@@ -365,7 +373,9 @@ public static partial class Scene
 		rs._distanceBGObj = rs.head.transform;
 		rs.reviveObj = Obj("revive", rs.head);
 		rs.reviveLabel = Label(rs.reviveObj, "lifes");
-		rs._tipsTween = Slide(run, "tips", 0, 0);
+		// A distance tip shows in the middle and drifts off to the left.
+		rs._tipsTween = Slide(run, "tips", 0, -400);
+		rs._tipsTween.GetComponent<TweenPosition>().duration = 3;
 		rs._labelTips = Label(rs._tipsTween.gameObject, "distance");
 		rs.reviveTipsTween = Slide(run, "reviveTips", 0, 0);
 		rs.reviveTipsTween2 = Slide(run, "lifeUsedTips", 0, 0);
@@ -417,8 +427,9 @@ public static partial class Scene
 		bc.revivePanelTween = Slide(revive, "board", 400, 0);
 		bc.tittleTween = Slide(revive, "title", 400, 0);
 		bc.reviveBackGroundTween = Slide(revive, "background", 400, 0);
-		rp.coinLabel = Label(revive, "coin");
-		rp.diamondLabel = Label(revive, "diamond");
+		Common money = Add<Common>(revive);
+		rp.coinLabel = money.coinLabel = Label(revive, "coin");
+		rp.diamondLabel = money.diamondLabel = Label(revive, "diamond");
 		rp.cards = new Transform[3];
 		rp.pivots = new Transform[3];
 		for (int i = 0; i < 3; i++)
@@ -443,10 +454,10 @@ public static partial class Scene
 			typeof(TeachPanel).GetField("lesson0" + i).SetValue(tp, lesson);
 			lesson.SetActiveRecursively(false);
 		}
-		tp.tween00 = new[] { Slide(tp.lesson00, "hide", 0, 400) };
-		tp.tween03 = new[] { Slide(tp.lesson03, "hide", 0, 400) };
-		tp.tween06 = new[] { Slide(tp.lesson06, "hide", 0, 400) };
-		tp.tween07 = Slide(tp.lesson07, "hide", 0, 400);
+		tp.tween00 = new[] { Slide(tp.lesson00, 0, 400) };
+		tp.tween03 = new[] { Slide(tp.lesson03, 0, 400) };
+		tp.tween06 = new[] { Slide(tp.lesson06, 0, 400) };
+		tp.tween07 = Slide(tp.lesson07, 0, 400);
 		teach.active = false;
 
 		bc.activeGamePayPanel = Obj("activeGamePayPanel", ui);
@@ -485,6 +496,9 @@ public static partial class Scene
 							if (value is AudioSource) ((AudioSource)value).clip = new AudioClip(f.Name, 1f);
 						}
 						if (value == null) continue;
+						// A placeholder in a hidden panel is hidden with it, as the scene file has it.
+						GameObject made = value is Component ? ((Component)value).gameObject : value as GameObject;
+						if (made != null && !mb.gameObject.active) made.active = false;
 						f.SetValue(mb, value);
 						more = true;
 					}

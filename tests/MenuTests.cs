@@ -212,12 +212,12 @@ public class MenuTests
 		Assert.Equal(left - 2, Left());
 		See("click Control HideDailyPanel", "click Control TapBegin");
 		for (int i = 0; i < 12 && PlayerPrefs.GetInt("zimufinishid") == 0; i++) Game.Turn();
-		See("wait 25");
+		See();
 		int got = PlayerPrefs.GetInt("zimufinishid");
 		Assert.InRange(got, 1, 3);
 		string lit = string.Join(" ", word.Select((c, i) => i < got ? c.ToString() : "_"));
 		Has("runPanelDaily/dailyWord/lit", "picked up: " + lit);
-		See("click failPanel MainMenu", "click Control ShowDailyPanel", "wait 0.1");
+		See("wait 25", "click failPanel MainMenu", "click Control ShowDailyPanel", "wait 0.1");
 		Has("dailyPanel/lit", "letters " + lit + ", streak days 1 _ _ _");
 		Game.Start(false);
 		See("click Control ShowDailyPanel", "wait 0.1");

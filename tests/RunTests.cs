@@ -76,10 +76,12 @@ public class RunTests
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin");
-		Assert.Equal(3, Game.Turn(3));
+		Assert.Equal(2, Game.Turn(2));
+		Until(() => Bc.CurDistance > 84);
+		Assert.Contains("runPanel/tips/distance: 100m", Game.Show());
+		Assert.Equal(1, Game.Turn(1));
 		// Six road ends: 18 + 10 each, and 3 more from the fourth on.
 		Assert.Equal(3 * 28 + 3 * 31, Bc.CurDistance);
-		Assert.Contains("runPanel/tips/distance: 100m", Game.Show());
 		Game.Do("click Control TapPause");
 		Assert.True(player.self.secondNum >= 20);
 		Assert.Contains("pausePanel/score: " + 300 * player.self.secondNum + "\n", Game.Show());
@@ -178,6 +180,7 @@ public class RunTests
 		Until(() => Bc.revivePanel.active);
 		Game.Do("wait 1");
 		Assert.InRange(Loading.self.slider.sliderValue, 0.7f, 0.9f);
+		Assert.Contains("revivePanel/diamond: 5\n", Game.Show());
 		Game.Do("click revivePanel ClickContinue", "wait 1");
 		Assert.Contains("diamonds: 0", Game.Show());
 		AssertPanels("runPanel", "revivePanel");
@@ -224,7 +227,7 @@ public class RunTests
 		Assert.Equal(t, Time.time);
 		Game.Do("click pausePanel ResumeGame", "wait 0.5");
 		AssertPanels("runPanel", "pausePanel");
-		Assert.Equal("3", RunStat.self.countDownSprite.spriteName);
+		Assert.Contains("runPanel/countDown: sprite 3", Game.Show());
 		Game.Do("wait 2.4");
 		Assert.Equal(z, Runner.position.z);
 		Game.Do("wait 0.5");
@@ -236,19 +239,22 @@ public class RunTests
 	{
 		Game.Start();
 		Game.Do("click Control TapBegin", "wait 1");
-		AssertPanels("teachPanel");
 		float z = Runner.position.z;
 		Game.Do("wait 1");
 		Assert.Equal(9, Runner.position.z - z, 0);
 		Until(() => Runner.position.z > 14);
 		Assert.Contains("teachPanel/lesson00/text: Swipe up to jump", Game.Show());
+		AssertPanels("teachPanel");
 		Until(() => Runner.position.z > 55);
 		AssertPanels("runPanel", "revivePanel");
 		Until(() => Runner.position.z > 84);
 		Assert.Contains("teachPanel/lesson07/text: Tilt to steer: you are ready", Game.Show());
 		Assert.Equal(1, PersistValues.TeachComplete);
 		Until(() => Bc.revivePanel.active);
-		Game.Do("click revivePanel ClickSkip", "wait 1", "click failPanel RunAgain", "wait 1");
+		Game.Do("click revivePanel ClickSkip", "wait 1");
+		Assert.DoesNotContain("lesson", Game.Show());
+		AssertPanels("failPanel", "runPanelDaily");
+		Game.Do("click failPanel RunAgain", "wait 1");
 		Assert.True(Bc.normalRunRoad.active);
 		Assert.False(Bc.allteach.active);
 		z = Runner.position.z;
@@ -266,14 +272,18 @@ public class RunTests
 		Game.Do("screen 320 640", "wait 1");
 		Assert.NotEqual(turn, cam.eulerAngles.y);
 		Assert.NotEqual(drift, cloud.position);
-		Assert.Equal(640, GameObject.Find("UI Root").GetComponent<UIRoot>().manualHeight);
+		Assert.Contains("ui height: 640", Game.Show());
+		Game.Do("screen 640 480", "wait 0.1");
+		Assert.Contains("ui height: 480", Game.Show());
 		Game.Do("click Control TapBegin");
 		Until(() => cam.position.y > 11, 1);
 		Assert.True(cam.position.z < -19, "on the spline's first nodes");
 		Game.Do("wait 1.5");
 		Assert.True(cam.position.z < Runner.position.z - 9, "still flying");
+		Assert.Contains(", spline flight, looking at Player", Game.Show());
 		Game.Do("wait 2.5");
 		Assert.Equal(Runner.position.z - 7, cam.position.z, 0);
+		Assert.Contains("smoothfollow, looking at Player", Game.Show());
 	}
 
 	[Theory]

@@ -30,6 +30,15 @@ namespace UnityEngine
 		// The object goes at the end of the current frame (of the next one when called between frames).
 		public static void Destroy(Object obj) { if (obj) Host.QueueDestroy(obj); }
 
+		// The components of that type on the scene's active objects (a prefab's are not in the scene).
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject g in Host.objects)
+				if (g.Findable) found.AddRange(g.components.FindAll(type.IsInstanceOfType));
+			return found.ToArray();
+		}
+
 		static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static implicit operator bool(Object o) { return Alive(o); }
 		public static bool operator ==(Object a, Object b)
