@@ -856,12 +856,6 @@ public class buttoncontrol : MonoBehaviour {
         
 
         Debug.Log("4444444444");
-        StartCoroutine(ShowFailPanel());
-
-
-
-        PersistValues.DeadCount++;
-        Statistics.DeadSpeed(player.self.GetSpeed());
 
     }
 

@@ -335,12 +335,15 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Fall_OffTheRoadTheRunnerFallsAndDiesStraightToTheFailPanel()
+	public void Fall_OffTheRoadTheRunnerFallsAndDiesStraightToTheFailPanelCountedOnce()
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin", "wait 2", "swipe left", "wait 1", "swipe left", "wait 1", "swipe left", "wait 2");
 		Assert.True(Runner.position.y <= -12);
 		AssertPanels("failPanel", "revivePanel");
+		Assert.Equal(1, PersistValues.DeadCount);
+		Game.Do("click failPanel RunAgain", "wait 1");
+		AssertPanels("runPanel", "activeGamePayPanel");
 	}
 
 	[Fact]
