@@ -215,7 +215,9 @@ public static class Commands
 			string move = "still";
 			for (int i = clips.Length - 1; i >= 0; i--)
 				if (ca.animation.IsPlaying(clips[i])) move = moves[i];
-			sb.Append("runner: ").Append(At(r)).Append(", ").Append(move);
+			// The model that runs, named as the character page names it.
+			int k = Array.IndexOf(p.characters, (Transform)Field(p, "curCharacter"));
+			sb.Append("runner: ").Append(k >= 0 ? Scene.roleNames[k] + ", " : "").Append(At(r)).Append(", ").Append(move);
 			if (p.ifTurn) sb.Append(", in a turn box");
 			if (player.magnet) sb.Append(", magnet");
 			ModelUtil look = p.modelUtil;

@@ -29,7 +29,7 @@ public class ReadoutLabel : MonoBehaviour
 public static partial class Scene
 {
 	// The characters in the store's order (Store's characterIndex), as RoleStore maps them to items.
-	static readonly string[] roleNames = { "文森 Vincent", "艾娃 Ava", "忍者 Ninja", "怪物 Monster", "凯文 Kevin", "泰勒 Taylor", "玛瑞 Mary" };
+	internal static readonly string[] roleNames = { "文森 Vincent", "艾娃 Ava", "忍者 Ninja", "怪物 Monster", "凯文 Kevin", "泰勒 Taylor", "玛瑞 Mary" };
 
 	static GameObject Panel(buttoncontrol bc, string field)
 	{

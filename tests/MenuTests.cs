@@ -127,6 +127,7 @@ public class MenuTests
 		See("click storePanel mainMenu", "click Control TapBegin", "wait 1");
 		Assert.Same(GameObject.Find("Player").transform, GameObject.Find("character3").transform.parent);
 		Assert.Null(GameObject.Find("character0"));
+		Assert.Contains("runner: 怪物 Monster, ", Game.Show());
 		Assert.NotNull(GameObject.Find("humanNpcs"));
 		Assert.Null(GameObject.Find("monsterNpcs"));
 	}

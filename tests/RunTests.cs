@@ -66,6 +66,7 @@ public class RunTests
 		AssertPanels("runPanel", "mainPanel");
 		Assert.Contains("runPanel/head/coin: 0\n", Game.Show());
 		Assert.Contains("runPanel/head/score: ", Game.Show());
+		Assert.Contains("runner: 文森 Vincent, ", Game.Show());
 		Assert.True(player.self.backgroundAudio.isPlaying);
 		Game.Do("wait 6");
 		Assert.Equal(28, Bc.CurDistance);
@@ -82,6 +83,11 @@ public class RunTests
 		Assert.Equal(1, Game.Turn(1));
 		// Six road ends: 18 + 10 each, and 3 more from the fourth on.
 		Assert.Equal(3 * 28 + 3 * 31, Bc.CurDistance);
+		// Each tip slides in and away, the second as the first.
+		Until(() => Bc.CurDistance >= 250);
+		Assert.Contains("runPanel/tips/distance: 250m", Game.Show());
+		Game.Do("wait 1.5");
+		Assert.DoesNotContain("runPanel/tips/distance", Game.Show());
 		Game.Do("click Control TapPause");
 		Assert.True(player.self.secondNum >= 20);
 		Assert.Contains("pausePanel/score: " + 300 * player.self.secondNum + "\n", Game.Show());

@@ -91,7 +91,7 @@ public abstract class UITweener : MonoBehaviour
 			return;
 		}
 
-		if (mFactor >= 1f || mFactor <= 0f)
+		if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp(mFactor, 0f, 1f);
 			Sample(mFactor);
