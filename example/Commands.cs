@@ -62,27 +62,31 @@ public static class Commands
 	static string Click(string[] w)
 	{
 		GameObject root = GameObject.Find("UI Root");
-		UIButtonMessage button = root != null && w.Length == 3 ? ShownButton(root.transform, w[1], w[2], true) : null;
+		UIButtonMessage button = root != null && w.Length == 3 ? ShownButton(root.transform, w[1], w[2], true, true) ?? ShownButton(root.transform, w[1], w[2], true, false) : null;
 		if (button == null) return "no shown button sends " + string.Join(" ", w, 2, w.Length - 2) + " to " + w[1] + "\n";
+		if (!On(button.transform)) return "the button that sends " + w[2] + " to " + w[1] + " is switched off\n";
 		button.OnClick();
 		return "";
 	}
 
 	// A button shows while its own object and its panel (a child of the UI root) are active; as in
 	// Unity 3, an object between them does not hide it (RunStat hides `skills`, then shows the
-	// buttons under it one by one).
-	static UIButtonMessage ShownButton(Transform t, string target, string message, bool panels)
+	// buttons under it one by one). Where two show, the one that is on (see On) is pressed.
+	static UIButtonMessage ShownButton(Transform t, string target, string message, bool panels, bool on)
 	{
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Transform c = t.GetChild(i);
 			if (panels && !c.gameObject.active) continue;
 			UIButtonMessage b = c.GetComponent<UIButtonMessage>();
-			if (b != null && c.gameObject.active && b.functionName == message && (b.target != null ? b.target : c.gameObject).name == target) return b;
-			if ((b = ShownButton(c, target, message, false)) != null) return b;
+			if (b != null && c.gameObject.active && (!on || On(c)) && b.functionName == message && (b.target != null ? b.target : c.gameObject).name == target) return b;
+			if ((b = ShownButton(c, target, message, false, on)) != null) return b;
 		}
 		return null;
 	}
+
+	// The game switches a button off by switching off its collider: NGUI delivers it no touch.
+	static bool On(Transform c) { return c.collider == null || c.collider.enabled; }
 
 	// A drag across the screen, as scoll reads it: press, move 60 pixels, release.
 	static string Swipe(string dir)
@@ -153,7 +157,7 @@ public static class Commands
 			Transform c = t.GetChild(i);
 			string p = path + (path.Length > 0 ? "/" : "") + c.name;
 			string text = c.gameObject.active && OnScreen(at + c.localPosition) ? Shown(c, Worded(t)) : null;
-			if (!string.IsNullOrEmpty(text)) sb.Append("  ").Append(p).Append(": ").Append(text.Replace("\r", "").Replace("\n", " | ")).Append('\n');
+			if (!string.IsNullOrEmpty(text)) sb.Append("  ").Append(p).Append(": ").Append(text.Replace("\r", "").Replace("\n", " | ")).Append(On(c) ? "" : " (off)").Append('\n');
 			Labels(c, p, at + c.localPosition, sb);
 		}
 	}

@@ -119,6 +119,7 @@ public static partial class Scene
 		Common common = Add<Common>(st.common);
 		st.coinLabel = common.coinLabel = Label(st.common, "gold");
 		st.diamondLabel = common.diamondLabel = Label(st.common, "diamonds");
+		Sends(Label(st.common, "bank", "+ Bank").gameObject, panel, "ShowBankPanel");
 		st.storeButton = Button(panel, "storeTab", "text", "Power-ups");
 		st.characterButton = Button(panel, "characterTab", "text", "Characters");
 		Sends(st.storeButton.gameObject, panel, "StorePage");

@@ -100,8 +100,9 @@ public class MenuTests
 			Items + "item20011/level", "bar 0.76, diamond icon, button upgrade", NoMoney + "shortfall", "9", NoMoney + "type1", "diamonds");
 		Assert.Equal(9, int.Parse(Label(Items + "item20011/price")));
 		PersistValues.addDiamond(9);
-		See("click noMoneyDialog Close", "click storePanel upgrade20011", "click storePanel upgrade20011", "wait 0.1");
+		See("click noMoneyDialog Close", "click storePanel upgrade20011", "wait 0.1");
 		Has(Items + "item20011/level", "bar 1.00, diamond icon, button complete", Items + "item20011/price", null, NoMoney + "shortfall", null);
+		Assert.Equal("the button that sends upgrade20011 to storePanel is switched off\n", Game.Do("click storePanel upgrade20011"));
 		Money(0, 0);
 		Assert.Equal(new[] { 1, 1, 0, 1 }, new[] { PersistValues.mission10027.Complete, PersistValues.mission10028.Complete, PersistValues.mission10029.Complete, PersistValues.mission10029.CurrentProgress });
 	}
@@ -112,7 +113,7 @@ public class MenuTests
 		Game.Start();
 		PersistValues.addGold(27000);
 		const string page = "storePanel/characterPage/";
-		See("click Control ShowStore", "click storePanel CharacterPage", "click storePanel ActiveRole");
+		See("click Control ShowStore", "click storePanel CharacterPage");
 		Has(page + "names/name0", "文森 Vincent", page + "activeButton/text", "当前使用", page + "buyButton/price", null);
 		See("click storePanel rightCharacter");
 		Has(page + "names/name1", "艾娃 Ava", page + "buyButton/price", "2,000", page + "buyButton/goldIcon", "gold", page + "buyButton/diamondIcon", null);
@@ -136,7 +137,12 @@ public class MenuTests
 	public void Job21_Bank_ShowsThePacksAndUnpaidBillingAddsNothing()
 	{
 		Game.Start();
-		See("click Control ShowStore", "click storePanel BankPage", "click bankPage Buy20019");
+		// The store header's bank button opens the bank panel over the power-up page, not over the bank page.
+		See("click Control ShowStore", "click storePanel ShowBankPanel");
+		Assert.True(Open("bankPanel"));
+		See("click bankPanel ExitBankPanel", "click storePanel BankPage", "click storePanel ShowBankPanel");
+		Assert.False(Open("bankPanel"));
+		See("click bankPage Buy20019");
 		Has("storePanel/bankPage/goldPack/amount", "4,000", "storePanel/bankPage/goldPack/price", "6", "storePanel/bankPage/diamondPack/amount", "10", "storePanel/bankPage/diamondPack/price", "6",
 			"storePanel/bankPage/goldPack/info", "您将获得 4,000 金币", "storePanel/bankPage/diamondPack/info", "您将获得 10 钻石");
 		Assert.True(Open("coinPayPanel"));
@@ -272,7 +278,8 @@ public class MenuTests
 		Has(Items + "layout", "open: none, gaps: 45 50 50 50 50 50 20 50 50 50 50 50 50", Items + "item20010/upgrade/text", null);
 	}
 
-	// The issue 9 list: a button the scripts hide, or a message from outside the scene, is no button to press.
+	// The issue 9 list: a button the scripts hide, or a message from outside the scene, is no button to
+	// press; a button the game has switched off (the shown page's tab, the character in use) takes no touch.
 	[Theory]
 	[InlineData("", "Control OnBillingResult 2")]
 	[InlineData("", "Control OnBillingResult 0")]
@@ -283,16 +290,22 @@ public class MenuTests
 	[InlineData("click storePanel mainMenu|click Control TapBegin|wait 1", "runPanel ActiveInvincible")]
 	[InlineData("click storePanel mainMenu|click Control TapBegin|wait 11", "runPanel ActiveInvincible")]
 	[InlineData("click storePanel mainMenu|click Control TapBegin|wait 1", "Control TapBegin")]
-	public void Buttons_AHiddenButtonOrAMessageFromOutsideIsRefusedAndChangesNothing(string before, string click)
+	[InlineData("", "storePanel StorePage", true)]
+	[InlineData("click storePanel CharacterPage", "storePanel CharacterPage", true)]
+	[InlineData("click storePanel CharacterPage", "storePanel ActiveRole", true)]
+	public void Buttons_AHiddenOrSwitchedOffButtonOrAMessageFromOutsideIsRefusedAndChangesNothing(string before, string click, bool off = false)
 	{
 		Game.Start();
 		PersistValues.addGold(4000);
 		PersistValues.item20004.Count = before.EndsWith("wait 11") ? 1 : 0;
 		See(("click Control ShowStore|" + before).Split('|', StringSplitOptions.RemoveEmptyEntries));
-		int[] was = { PersistValues.getGold(), PersistValues.HasActiveGame, PersistValues.CurrentCharacter, PersistValues.item20004.Count };
+		Func<string[]> now = () => new[] { "" + PersistValues.getGold(), "" + PersistValues.HasActiveGame, "" + PersistValues.CurrentCharacter, "" + PersistValues.item20004.Count, Label("storePanel/characterTab") };
+		string[] was = now();
 		string[] w = click.Split(' ');
-		Assert.Equal("no shown button sends " + string.Join(" ", w.Skip(1)) + " to " + w[0] + "\n", Game.Do("click " + click, "wait 0.5"));
-		Assert.Equal(was, new[] { PersistValues.getGold(), PersistValues.HasActiveGame, PersistValues.CurrentCharacter, PersistValues.item20004.Count });
+		string says = off ? "the button that sends " + w[1] + " to " + w[0] + " is switched off\n" : "no shown button sends " + string.Join(" ", w.Skip(1)) + " to " + w[0] + "\n";
+		Assert.Equal(says, Game.Do("click " + click, "wait 0.5"));
+		shown = Game.Show();
+		Assert.Equal(was, now());
 	}
 
 	[Fact]

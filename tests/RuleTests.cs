@@ -202,14 +202,14 @@ public class RuleTests
 		RoleStore rs = RoleStore.self;
 		Assert.Equal("29 / 30", rs.exchangeLabel.text);
 		Assert.False(rs.exchangeButton.collider.enabled);
-		Click("storePanel", "BuyRole");
+		Assert.Equal("the button that sends BuyRole to storePanel is switched off\n", Game.Do("click storePanel BuyRole"));
 		Assert.Equal(0, PersistValues.item20036.Unlocked);
-		Assert.Equal("1", NoMoneyDialog.self.label.text);
-		Assert.True(NoMoneyDialog.self.typeItems[(int)MoneyTypeEnum.fragment_20031].active);
+		Assert.False(NoMoneyDialog.self.noMoneyDialog.active);
 		PersistValues.item20031.Count = 30;
 		Click("storePanel", "leftCharacter");
 		Click("storePanel", "rightCharacter");
 		Assert.True(rs.exchangeButton.collider.enabled);
+		Assert.Equal("the button that sends BuyBox to storePanel is switched off\n", Game.Do("click storePanel BuyBox"));
 		Click("storePanel", "BuyRole");
 		Assert.Equal(1, PersistValues.item20036.Unlocked);
 		Assert.True(rs.activeButtonObj.active);
