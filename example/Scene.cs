@@ -345,7 +345,11 @@ public static partial class Scene
 		GameObject coin = Prefab(Trigger("coin30", null, Vector3.zero, new Vector3(6, 3, 6), 0, "coin"));
 		CoinMove cm = Add<CoinMove>(coin);
 		cm.ani = Clips(coin, "round");
-		cm.coin = Trigger("coinBody", coin, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 13).transform;
+		// The pickup box keeps its world orientation on every road (the pool lays coins unturned), so it is
+		// square: short of a side lane's runner (lanes 2 apart, a row shifted up to 0.3), and as deep as
+		// that allows, so that a coin the magnet pulls stays inside the runner's box behind it at the start
+		// and top speeds and with acceleration, and counts once.
+		cm.coin = Trigger("coinBody", coin, Vector3.zero, new Vector3(2.2f, 2, 2.2f), 13).transform;
 		for (int i = 1; i <= 4; i++) Prefab(Trigger("skill" + i + "03", null, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 15 + i, "skill" + i));
 		Prefab(Trigger("treasure box02", null, Vector3.zero, new Vector3(1.5f, 2, 1.5f), 0, "treasure box"));
 		foreach (string dead in new[] { "dead_tanxianjia2", "dead_nvTanxianjia", "dead_RenZhe", "dead_Monster", "dead_kexuejia", "dead_nanShibing", "dead_nvshibing" })

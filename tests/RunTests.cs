@@ -421,23 +421,29 @@ public class RunTests
 		Assert.Equal(panel == "pausePanel", Runner.position.z > 20);
 	}
 
+	// At the start speed, at top speed (every road end past the scene's thresholds) and with acceleration,
+	// each pulled coin counts once.
 	[Theory]
-	[InlineData(false, 0)]
-	[InlineData(true, 5)]
-	public void Magnet_PullsInTheRowBesideTheRunnerForItsTimePlusItsUpgrade(bool magnet, int coins)
+	[InlineData(false, "start", 0)]
+	[InlineData(true, "start", 5)]
+	[InlineData(true, "top", 5)]
+	[InlineData(true, "acceleration", 5)]
+	public void Magnet_PullsInTheRowBesideTheRunnerForItsTimePlusItsUpgrade(bool magnet, string speed, int coins)
 	{
 		Game.StartTaught();
 		PersistValues.item20033.Level = 5;
+		if (speed == "top") player.self.modelsCount = new[] { 0, 0, 0 };
 		Game.Do("click Control TapBegin");
 		Game.Turn(2);
 		// The seeded road lays no magnet in the first 100 s: this is what running over one calls.
 		if (magnet) player.self.ActiveMagnet();
+		if (speed == "acceleration") player.self.ActiveAcceleration();
 		float on = Time.time;
-		Game.Do("swipe right");
+		Game.Do("wait 0.7", "swipe right");
 		Until(() => Runner.position.z > 154);
 		Game.Do("swipe left", "wait 1");
 		Assert.Equal(coins, Bc.CurCoin);
-		if (!magnet) return;
+		if (speed != "start" || !magnet) return;
 		Game.Turn(1);
 		Until(() => Time.time > on + 13.5f);
 		Assert.True(player.magnet);
