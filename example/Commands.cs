@@ -62,7 +62,7 @@ public static class Commands
 	static string Click(string[] w)
 	{
 		GameObject root = GameObject.Find("UI Root");
-		UIButtonMessage button = root != null && w.Length == 3 ? ShownButton(root.transform, w[1], w[2], true, true) ?? ShownButton(root.transform, w[1], w[2], true, false) : null;
+		UIButtonMessage button = root != null && w.Length == 3 ? ShownButton(root.transform, w[1], w[2], true) : null;
 		if (button == null) return "no shown button sends " + string.Join(" ", w, 2, w.Length - 2) + " to " + w[1] + "\n";
 		if (!On(button.transform)) return "the button that sends " + w[2] + " to " + w[1] + " is switched off\n";
 		button.OnClick();
@@ -71,16 +71,16 @@ public static class Commands
 
 	// A button shows while its own object and its panel (a child of the UI root) are active; as in
 	// Unity 3, an object between them does not hide it (RunStat hides `skills`, then shows the
-	// buttons under it one by one). Where two show, the one that is on (see On) is pressed.
-	static UIButtonMessage ShownButton(Transform t, string target, string message, bool panels, bool on)
+	// buttons under it one by one).
+	static UIButtonMessage ShownButton(Transform t, string target, string message, bool panels)
 	{
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Transform c = t.GetChild(i);
 			if (panels && !c.gameObject.active) continue;
 			UIButtonMessage b = c.GetComponent<UIButtonMessage>();
-			if (b != null && c.gameObject.active && (!on || On(c)) && b.functionName == message && (b.target != null ? b.target : c.gameObject).name == target) return b;
-			if ((b = ShownButton(c, target, message, false, on)) != null) return b;
+			if (b != null && c.gameObject.active && b.functionName == message && (b.target != null ? b.target : c.gameObject).name == target) return b;
+			if ((b = ShownButton(c, target, message, false)) != null) return b;
 		}
 		return null;
 	}
