@@ -151,6 +151,9 @@ public class BoxPanel : MonoBehaviour {
 	int GetProbabilities(int num){
 		int total = 0;
 		for(int i = 0; i != num; i++){
+			// The slots of a character already complete are out of the draw, as they are out of its total.
+			if((i == 6 || i == 7) && !(PersistValues.item20036.Unlocked == 0 || PersistValues.item20031.Count < PersistValues.item20036.Price)) continue;
+			if((i == 8 || i == 9) && !(PersistValues.item20037.Unlocked == 0 || PersistValues.item20032.Count < PersistValues.item20037.Price)) continue;
 			total += probabilities[i];
 		}
 		return total;

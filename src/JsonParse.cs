@@ -1,7 +1,8 @@
 /*
  * Fetches a notice from a web address at start-up, or later through QuestUrl, and pulls fixed
- * fields out of the reply by plain string search. For each key, Quest calls trimString to drop
- * characters until result starts with that key, skips the key, quote and colon, and copies the
+ * fields out of an answered reply by plain string search, and is done once all are read. For each
+ * key, Quest calls trimString to drop characters until result starts with that key, its closing
+ * quote and colon, skips the key, quote and colon, and copies the
  * value up to the next quote. Each search starts where the previous one stopped, so the keys must
  * come in this order: success, id, action, message, forceAction, pic, then a second id, action and
  * message.
@@ -97,9 +98,8 @@ public class JsonParse : MonoBehaviour
         yield return www;
 		
 		Debug.Log("over");
-		if(www.isDone)
+		if(www.isDone && www.error == null)
 		{
-			done = true;
 			result = www.text;
 			Debug.Log(result);
 			trimString("success");
@@ -149,14 +149,15 @@ public class JsonParse : MonoBehaviour
 			result = result.Substring("message\":\"".Length);
 			_index = result.IndexOf('"');
 			if(_index == 0){Message2 = string.Empty;}else{Message2 = result.Substring(0,_index);}
+			done = true;
 		}
 	}
 	void trimString(string _pattern)
 	{
 		Debug.Log("patter = "+_pattern);
-		// Removes one leading character per pass and leaves the matched key at the start for the
-		// caller to skip.
-		while(!result.StartsWith(_pattern))
+		// Removes one leading character per pass until the key, its closing quote and colon are at
+		// the start (a value that holds the key's letters is passed over), for the caller to skip.
+		while(!result.StartsWith(_pattern + "\":"))
 		{
 			result = result.Substring(1);
 		}

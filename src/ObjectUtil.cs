@@ -167,6 +167,7 @@ public class ObjectUtil : MonoBehaviour
 		
 		if(letterObj != null)
 		{
+			Destroy(letterObj);
 			letterObj = null;
 		}
 	}

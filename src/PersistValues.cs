@@ -151,7 +151,7 @@ public class PersistValues : MonoBehaviour {
 		
 		mission10030 = new Mission("10030","教父","解锁一个角色",1);
 		mission10031 = new Mission("10031","僵尸","解锁三个角色",3);
-		mission10032 = new Mission("10032","驾驭世界","解锁六个角色",4);
+		mission10032 = new Mission("10032","驾驭世界","解锁六个角色",6);
 		
 		mission10033 = new Mission("10033","天使","用复活道具",-1);
 		mission10034 = new Mission("10034","很好","用加速道具",-1);
@@ -263,7 +263,7 @@ public class PersistValues : MonoBehaviour {
 	}
 	
 	public static string MountFormat(int _mount){
-		return string.Format("{0:0,0}",_mount);
+		return string.Format("{0:#,0}",_mount);
 	}
 	
 	public static string PriceFormat(float _price){

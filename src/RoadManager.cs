@@ -166,6 +166,7 @@ public partial class RoadManager : MonoBehaviour
     m_step = 0;
     m_curStep = 0;
     m_curLevel = 1;
+    m_preLevel = 1;
     levelChangeCount = 1;
 
     roadCandidate.Clear();
@@ -174,13 +175,13 @@ public partial class RoadManager : MonoBehaviour
 
   public void generateNextRoad(List<NewRoadInfo> _infos)
   {
-    m_preLevel = m_curLevel;
     if (m_preLevel != m_curLevel)
     {
       levelChangeCount++;
 
       buttoncontrol.self.SetSceneMultiplier();
     }
+    m_preLevel = m_curLevel;
 
 		switch (m_stage)
 		{

@@ -117,7 +117,9 @@ public class RunStat : MonoBehaviour {
 				_tipsTween.playDirection = AnimationOrTween.Direction.Forward;
 				_tipsTween.Play(true);
 			} else{
-				if(cur >= 4000 + tipsIndex * 1000){
+				// Each thousand from 4000 to 10000 shows within its own thousand metres, so once the
+				// index is back at 0 past 10000 only the tips from 13000 on follow.
+				if(cur >= 4000 + tipsIndex * 1000 && cur < 5000 + tipsIndex * 1000){
 					
 					_labelTips.text = (4000 + tipsIndex * 1000) + "m";
 					tipsIndex ++;

@@ -5,8 +5,8 @@ public class SubmitData : MonoBehaviour
 {
 	public static SubmitData self;	
 
-	private string runDataURL = "http://203.0.113.10/zombiechasing_data.php";
-	private string userDataURL = "http://203.0.113.10/zombiechasing_email.php";
+	private string runDataURL = "https://203.0.113.10/zombiechasing_data.php";
+	private string userDataURL = "https://203.0.113.10/zombiechasing_email.php";
 
 
 	void Awake()

@@ -317,6 +317,8 @@ public class mytime : MonoBehaviour {
 			    mLetterNum = LetterNum.Letter1;
 			}
 		
+			// Yesterday in another month (after February's last day, or from December into January) counts as the day before.
+			if(DateTime.Now.AddDays(-1).Day==lastdata && DateTime.Now.AddDays(-1).Month==lastmonth){lastdata=nowdata-1;lastmonth=nowmonth;}
 			if(havelastdata==1 && nowdata-lastdata==1 && lastmonth==nowmonth)
 			{
 				havelastdata=2;

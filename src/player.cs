@@ -140,7 +140,7 @@ public class player : MonoBehaviour {
 		if(curTime>buttoncontrol.self.InvincibleLastTime){
 			isStartTime=false;
 			curTime=0;
-			isSkill3_or_4=false;
+			isSkill3_or_4=ifSkill3||ifSkill4;
 		}
 
 		if(isGuangTime){
@@ -212,7 +212,7 @@ public class player : MonoBehaviour {
 		}else if(ifSkill4 && skill4Time<=0){
 			ifSkill4=false;
 			ifshan = false;
-			isSkill3_or_4=false;
+			isSkill3_or_4=ifSkill3||isStartTime;
 			speed=preSpeed;
 			mycolor.a=1;
 			modelUtil.SetColor(mycolor);
@@ -560,6 +560,10 @@ public class player : MonoBehaviour {
 				}
 			}//汽车
 			else if(other.gameObject.layer==10){
+				if(ifSkill3 ||ifSkill4 ||undeadable)
+				{
+					return;
+				}
 				toLifeDirectionid = 0;
 				
 				isDead = true;
@@ -767,7 +771,7 @@ public class player : MonoBehaviour {
 	
 	public void ActiveAcceleration(){
 		
-		preSpeed=speed;
+		if(!ifSkill4){preSpeed=speed;}
 		
 		buttoncontrol.self.setSkill4();
 		ifSkill4=true;

@@ -131,6 +131,20 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void ObjectUtil_ARoadPieceHandedBackToThePoolTakesItsLetterAway()
+	{
+		Game.Start();
+		GameObject road = ObjectPool.self.getObject("normal1a");
+		road.active = true;
+		road.GetComponent<RoadUtil>().ShowLetter(mytime.self.dazimu1, true);
+		Transform anchor = road.GetComponent<ObjectUtil>().letter.transform;
+		Assert.Equal(1, anchor.childCount);
+		ObjectPool.self.addObject(road);
+		Host.Step();
+		Assert.Equal(0, anchor.childCount);
+	}
+
+	[Fact]
 	public void ShowSkill_PicksByTheUpgradedOdds()
 	{
 		Game.Start();
@@ -219,10 +233,16 @@ public class RuleTests
 	public void BoxPanel_DrawsByOddsLeavingOutOwnedCharacters()
 	{
 		Game.Start();
-		PersistValues.addGold(1000);
+		PersistValues.addGold(1500);
 		new[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 1 }.CopyTo(BoxPanel.probabilities, 0);
 		Game.Do("click Control ShowStore", "click item20009 OnPressItem", "click storePanel OpenBox", "wait 5");
-		Assert.Equal(new[] { 1, 500 }, new[] { PersistValues.item20032.Count, PersistValues.getGold() });
+		Assert.Equal(new[] { 1, 1000 }, new[] { PersistValues.item20032.Count, PersistValues.getGold() });
+		// With the first character complete, the second's unlock and fragment keep their own odds.
+		PersistValues.item20036.Unlocked = 1;
+		PersistValues.item20031.Count = 30;
+		new[] { 0, 0, 0, 0, 0, 0, 1000, 1000, 0, 1 }.CopyTo(BoxPanel.probabilities, 0);
+		Game.Do("click storePanel OpenBox", "wait 5");
+		Assert.Equal(new[] { 0, 2 }, new[] { PersistValues.item20037.Unlocked, PersistValues.item20032.Count });
 		PersistValues.item20036.Unlocked = PersistValues.item20037.Unlocked = 1;
 		PersistValues.item20031.Count = PersistValues.item20032.Count = 30;
 		new[] { 1, 0, 0, 0, 0, 0, 1000, 1000, 1000, 1000 }.CopyTo(BoxPanel.probabilities, 0);

@@ -5,6 +5,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -88,6 +89,15 @@ public class RunTests
 		Assert.Contains("runPanel/tips/distance: 250m", Game.Show());
 		Game.Do("wait 1.5");
 		Assert.DoesNotContain("runPanel/tips/distance", Game.Show());
+		// Past the thousands up to 10000 the tips go on at 13000, with none between.
+		typeof(RunStat).GetField("isOut3000", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(RunStat.self, true);
+		typeof(RunStat).GetField("tipsIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(RunStat.self, 6);
+		Bc.CurDistance = 9990;
+		Game.Turn(2);
+		Assert.Equal("10000m", RunStat.self._labelTips.text);
+		Bc.CurDistance = 12990;
+		Game.Turn(1);
+		Assert.Equal("13000m", RunStat.self._labelTips.text);
 		Game.Do("click Control TapPause");
 		Assert.True(player.self.secondNum >= 20);
 		Assert.Contains("pausePanel/score: " + 300 * player.self.secondNum + "\n", Game.Show());
@@ -341,6 +351,16 @@ public class RunTests
 	}
 
 	[Fact]
+	public void Obstacles_AnInvincibleRunnerIsNotKilledByTheWallOfAMissedTurn()
+	{
+		Game.StartTaught();
+		PersistValues.item20004.Count = 1;
+		Game.Do("click Control TapBegin", "wait 1", "click runPanel ActiveInvincible");
+		Until(() => Runner.position.z > 95 || Bc.revivePanel.active, 10);
+		Assert.True(Runner.position.z > 95, "through the wall at z 93.5");
+	}
+
+	[Fact]
 	public void Fall_OffTheRoadTheRunnerFallsAndDiesStraightToTheFailPanelCountedOnce()
 	{
 		Game.StartTaught();
@@ -372,6 +392,25 @@ public class RunTests
 		AssertPanels("runPanel", "revivePanel");
 		Assert.Equal(new[] { 0, 1 }, new[] { PersistValues.LifeNum, PersistValues.mission10033.Complete });
 		Assert.True(Runner.position.x > 30, "running on past the turn");
+	}
+
+	// The spare life's protection ends 10 s after the revive, here in the next run, while the owned
+	// invincibility used since then still holds: the monster does not kill.
+	[Fact]
+	public void Revive_ItsProtectionEndingLeavesALaterInvincibilityOn()
+	{
+		Game.StartTaught();
+		PersistValues.item20001.Count = PersistValues.item20004.Count = 1;
+		Game.Do("click Control TapBegin", "wait 1", "swipe right");
+		Until(() => PersistValues.LifeNum == 0);
+		float revived = Time.time;
+		Until(() => Bc.failPanel.active || Bc.revivePanel.active);
+		if (Bc.revivePanel.active) Game.Do("click revivePanel ClickSkip");
+		Until(() => Time.time > revived + 7);
+		Game.Do("click failPanel RunAgain", "wait 1", "click runPanel ActiveInvincible", "swipe right");
+		Until(() => Runner.position.z > 65 || Bc.revivePanel.active, 10);
+		Assert.True(Time.time > revived + 10, "past the revive's protection");
+		Assert.True(Runner.position.z > 65, "past the monster at z 60");
 	}
 
 	[Fact]

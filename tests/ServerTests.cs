@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -92,7 +93,13 @@ public class ServerTests
 		JsonParse n = Notice;
 		Assert.Equal(new object[] { 1, "101", "store", "Double coins all weekend", "0", "", "102", "daily", "Collect the four letters of the daily word" },
 			new object[] { n.success, n.id1, n.action1, n.message1, n.forceAction1, n.pic, n.id2, n.action2, n.message2 });
+		Assert.True(NoticeDone);
+		// No server: no notice is read, and none is taken as done.
+		Assert.DoesNotContain("Exception", Game.Log(() => Game.Start()));
+		Assert.False(NoticeDone);
 	}
+
+	static bool NoticeDone { get { return (bool)typeof(JsonParse).GetField("done", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Notice); } }
 
 	[Fact]
 	public void Job05_RunTotalsOnceADayAndUserDataOnceNamed()
@@ -146,10 +153,10 @@ public class ServerTests
 	[Fact]
 	public void JsonParse_TakesFieldsInOrderAndEmptyValuesAsEmpty()
 	{
-		Served.Start(Served.Data(Served.Notice, "{\"success\":0,\"notices\":[{\"id\":\"\",\"action\":\"\",\"message\":\"Hi\",\"forceAction\":\"\",\"pic\":\"p.png\"},"
+		Served.Start(Served.Data(Served.Notice, "{\"success\":0,\"notices\":[{\"id\":\"\",\"action\":\"\",\"message\":\"Hi\",\"forceAction\":\"\",\"pic\":\"pics/video.png\"},"
 			+ "{\"id\":\"7\",\"action\":\"go\",\"message\":\"\",\"forceAction\":\"1\",\"pic\":\"q.png\"}]}"));
 		JsonParse n = Notice;
-		Assert.Equal(new object[] { 0, "", "", "Hi", "", "p.png", "7", "go", "" },
+		Assert.Equal(new object[] { 0, "", "", "Hi", "", "pics/video.png", "7", "go", "" },
 			new object[] { n.success, n.id1, n.action1, n.message1, n.forceAction1, n.pic, n.id2, n.action2, n.message2 });
 	}
 
