@@ -16,7 +16,7 @@ public class AutoScale : MonoBehaviour {
 
     private void ScaleScreen()
     {
-        if ((float)Screen.width / (float)Screen.height < 320f / 480f)
+        if ((float)Screen.width / Screen.height < 320f / 480f)
         {
             this.root.manualHeight = 320 * Screen.height / Screen.width;
         }

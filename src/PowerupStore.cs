@@ -82,7 +82,7 @@ public class PowerupStore : MonoBehaviour {
 			
 			//买不起时候的处理
 			if(moneyNum < moneyToPay){
-				NoMoneyDialog.self.show((int)(moneyToPay - moneyNum), _item.MoneyType);
+				NoMoneyDialog.self.show(moneyToPay - moneyNum, _item.MoneyType);
 				return;
 			}else{
 				PersistValues.addGold(-moneyToPay);
@@ -92,7 +92,7 @@ public class PowerupStore : MonoBehaviour {
 			int moneyNum = PersistValues.getDiamond();	//获得货币数量
 			int moneyToPay = (int)_item.Price;		//获得需要花费的数量
 			if(moneyNum < moneyToPay){
-				NoMoneyDialog.self.show((int)(moneyToPay - moneyNum), _item.MoneyType);
+				NoMoneyDialog.self.show(moneyToPay - moneyNum, _item.MoneyType);
 				return;
 			}else{
 				PersistValues.addDiamond(-moneyToPay);

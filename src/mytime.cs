@@ -101,11 +101,11 @@ public class mytime : MonoBehaviour {
 		{
 			get
 			{
-				return (LetterNum)(byte)PlayerPrefs.GetInt("LetterNum", 0);
+				return (LetterNum)PlayerPrefs.GetInt("LetterNum", 0);
 			}
 			set
 			{
-				PlayerPrefs.SetInt("LetterNum", (int)(byte)value);
+				PlayerPrefs.SetInt("LetterNum", (int)value);
 			}
 		}
 	

@@ -526,7 +526,7 @@ public class player : MonoBehaviour {
 				if(letterShowTimes>=2){
 					PlayerPrefs.SetString("OnceFinish","Yes");
 				}
-				mytime.self.mLetterNum = (LetterNum)((byte)mytime.self.mLetterNum+1)>=((LetterNum)4)?(LetterNum)4:(LetterNum)((byte)mytime.self.mLetterNum+1);
+				mytime.self.mLetterNum = mytime.self.mLetterNum+1>=LetterNum.None?LetterNum.None:mytime.self.mLetterNum+1;
 				mytime.self.GetLetter(other.gameObject.name.Substring(0,1));
 				Destroy(other.gameObject);
 			}
