@@ -9,7 +9,6 @@ public class GameObjectNameComparer: IComparer{
 
     int IComparer.Compare(object a, object b)
     {
-        int num = (a as Transform).name.CompareTo( (b as Transform).name);
-        return num;
+        return (a as Transform).name.CompareTo( (b as Transform).name);
     }
 } 

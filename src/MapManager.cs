@@ -69,8 +69,6 @@ public class MapManager : MonoBehaviour
 	private IEnumerator initRoads()
 	{
 		
-		Vector3 _loc;
-		Quaternion _rot;
 		while(curRoads.Count>0)
 		{
 			
@@ -86,9 +84,7 @@ public class MapManager : MonoBehaviour
 			curRoads.RemoveAt(0);
 		}
 		
-		_loc = startPoint.position;
-		_rot = startPoint.rotation;
-		yield return StartCoroutine(createRoad(_loc,_rot));
+		yield return StartCoroutine(createRoad(startPoint.position,startPoint.rotation));
 	}
 
 	private GameObject _roadObj;

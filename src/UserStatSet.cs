@@ -6,9 +6,8 @@ public class UserStatSet : MonoBehaviour
 	{
 		this.coinLabel.text = string.Empty + PersistValues.getGold();
 		this.diamondLabel.text = string.Empty + PersistValues.getDiamond();
-		string text = "累计金币 : ";
 		this.maxCoinLabel.text = "累计金币" + UserStat.MaxCoin;
-		Debug.Log("Line 26 | maxCoinLabel.text : " + text);
+		Debug.Log("Line 26 | maxCoinLabel.text : 累计金币 : ");
 		this.maxDistanceLabel.text = "累计距离 : " + UserStat.MaxDistance;
 		this.maxScoreLabel.text = "累计分数 : " + UserStat.MaxScore;
 		this.playTimeLabel.text = "玩的次数 : " + UserStat.GameTime;

@@ -946,8 +946,6 @@ public class buttoncontrol : MonoBehaviour {
         canPause = false;
         PersistValues.DeadCount++;
 
-        int count = PersistValues.DeadCount;
-
         deadnum = deadnum + 1;
         Statistics.DeadSpeed(player.self.GetSpeed());
 
@@ -1144,7 +1142,7 @@ public class buttoncontrol : MonoBehaviour {
     }
     public bool getskill3()
     {
-        return ifskill3;;
+        return ifskill3;
     }
     public bool getskill4()
     {
@@ -1322,8 +1320,7 @@ public class buttoncontrol : MonoBehaviour {
     }
 
     public int iffinshDaily() {
-        int i = PlayerPrefs.GetInt ("dailyfinish");
-        return i;
+        return PlayerPrefs.GetInt ("dailyfinish");
     }
     void ShowStat() {
         MianPanelFlase();

@@ -88,8 +88,7 @@ public class buy : MonoBehaviour
 	}
 	void myValidation()
 	{	
-		float randIndex=Time.time;
-		Debug.Log("galrivia time ti ============"+randIndex);
+		Debug.Log("galrivia time ti ============"+Time.time);
 	
 
 	}

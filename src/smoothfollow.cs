@@ -102,11 +102,7 @@ public class smoothfollow : MonoBehaviour {
 		
 		if(ifShake && shakeTime>Time.time)
 		{
-				float randIndex = Random.Range(0.1f,-0.1f);
-		float randIndex2 = Random.Range(0.1f,-0.1f);
-		float randIndex3 = Random.Range(0.1f,-0.1f);
-		
-		tr.position+=new Vector3(randIndex,randIndex2,randIndex3);
+		tr.position+=new Vector3(Random.Range(0.1f,-0.1f),Random.Range(0.1f,-0.1f),Random.Range(0.1f,-0.1f));
 		}
 		else if(ifShake && shakeTime<=Time.time)
 			ifShake=false;
