@@ -20,7 +20,7 @@ public class LevelItem : Item {
 		Id = _id;
 		levelType = _type;
 		
-		if(PersistValues.flag == 1){return;}
+		if(PersistValues.isDataInit == 1){return;}
 		
 		Description = _description;
 		Level = _level;

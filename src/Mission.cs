@@ -6,7 +6,7 @@ public class Mission{
 	
 	public Mission(string _id,string _name,string _description, int _progress){
 		id = _id;
-		if(PersistValues.flag == 1){return;}
+		if(PersistValues.isDataInit == 1){return;}
 		Name = _name;		
 		Description = _description;
 		Progress = _progress;

@@ -4,7 +4,7 @@ public class NormalItem : Item {
 	
 	public NormalItem(string _id,string _des, float _price, MoneyTypeEnum _type, int _unit){
 		Id = _id;
-		if(PersistValues.flag == 1){return;}
+		if(PersistValues.isDataInit == 1){return;}
 		
 		Description = _des;
 		Price = _price;

@@ -76,7 +76,7 @@ public class ObjectUtil : MonoBehaviour
 			// matches and nothing is shown.
 			float xValue = Random.Range(0,buttoncontrol.self.CoinProbability + buttoncontrol.self.MagnetProbability + buttoncontrol.self.AccelerationProbability + buttoncontrol.self.InvincibleProbability);
 			int _random = -1;
-			float CoinMagnetAcc = buttoncontrol.self.CoinProbability + buttoncontrol.self.MagnetProbability + buttoncontrol.self.AccelerationProbability + buttoncontrol.self.InvincibleProbability;
+			float totalProbability = buttoncontrol.self.CoinProbability + buttoncontrol.self.MagnetProbability + buttoncontrol.self.AccelerationProbability + buttoncontrol.self.InvincibleProbability;
 
 			if (xValue < buttoncontrol.self.CoinProbability) {
 				_random = 1;
@@ -84,7 +84,7 @@ public class ObjectUtil : MonoBehaviour
 				_random = 2;
 			} else if (xValue < buttoncontrol.self.CoinProbability + buttoncontrol.self.MagnetProbability + buttoncontrol.self.AccelerationProbability) {
 				_random = 4;
-			} else if (xValue < CoinMagnetAcc) {
+			} else if (xValue < totalProbability) {
 				_random = 3;
 			}
 

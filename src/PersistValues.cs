@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class PersistValues : MonoBehaviour {
-	public static int flag = 0;
+	public static int isDataInit = 0;
 	
 	public static NormalItem item20001;
 	public static NormalItem item20002;
@@ -66,7 +66,7 @@ public class PersistValues : MonoBehaviour {
 	public static UpdateMoneyDelegate updateMoneyDelegate;
 	
 	void Awake(){
-		flag = PlayerPrefs.GetInt("is_data_init",0);
+		isDataInit = PlayerPrefs.GetInt("is_data_init",0);
 		
 		item20001 = new NormalItem("20001","更多生命",250,MoneyTypeEnum.gold,1);
 		item20002 = new NormalItem("20002","双倍金币",1000,MoneyTypeEnum.gold,1);
@@ -160,7 +160,7 @@ public class PersistValues : MonoBehaviour {
 		
 		
 		//first init game
-		if(flag == 0){
+		if(isDataInit == 0){
 			PlayerPrefs.SetInt("is_data_init",1);
 			ScoreMultiplier = 1;
 		}

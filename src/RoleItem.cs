@@ -5,7 +5,7 @@ public class RoleItem : Item {
 	public RoleItem(string _id,string _name, MoneyTypeEnum _type, int _price, int _unlocked){
 		Id = _id;
 		
-		if(PersistValues.flag == 1){return;}
+		if(PersistValues.isDataInit == 1){return;}
 		
 		MoneyType = _type;
 		Price = _price;
