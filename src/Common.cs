@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class Common : MonoBehaviour {
 
-    #region MonoBehaviour
     public UILabel coinLabel;
     public UILabel diamondLabel;
 
@@ -12,6 +11,5 @@ public class Common : MonoBehaviour {
         this.coinLabel.text = string.Empty + PersistValues.getGold();
         this.diamondLabel.text = string.Empty + PersistValues.getDiamond();
     }
-    #endregion
     #endregion
 }
