@@ -69,7 +69,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job17_PowerupShop_SpendsGoldForStockAndShowsTheShortfall()
+	public void PowerupShop_SpendsGoldForStockAndShowsTheShortfall()
 	{
 		Game.Start();
 		PersistValues.addGold(1400);
@@ -80,7 +80,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job18_Chest_FromTheStoreAndTheCharacterPageGivesTheRewardShown()
+	public void Chest_FromTheStoreAndTheCharacterPageGivesTheRewardShown()
 	{
 		Game.Start();
 		PersistValues.addGold(1100);
@@ -91,7 +91,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job19_Upgrades_LevelPriceAndBarUpToFiveWithTheMissions()
+	public void Upgrades_LevelPriceAndBarUpToFiveWithTheMissions()
 	{
 		Game.Start();
 		PersistValues.addGold(8350);
@@ -108,7 +108,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job20_Characters_BoughtActivatedAndRunningTheNextRunWithTheHumanChaser()
+	public void Characters_BoughtActivatedAndRunningTheNextRunWithTheHumanChaser()
 	{
 		Game.Start();
 		PersistValues.addGold(27000);
@@ -134,7 +134,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job21_Bank_ShowsThePacksAndUnpaidBillingAddsNothing()
+	public void Bank_ShowsThePacksAndUnpaidBillingAddsNothing()
 	{
 		Game.Start();
 		// The store header's bank button opens the bank panel over the power-up page, not over the bank page.
@@ -160,7 +160,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job22_NoMoneyDialog_ShowsTheKindMissingClosesAndOpensTheBank()
+	public void NoMoneyDialog_ShowsTheKindMissingClosesAndOpensTheBank()
 	{
 		Game.Start();
 		PersistValues.addGold(100);
@@ -178,7 +178,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job23_Missions_ListsAllWithDoneMarksAndBarsWhereCounted()
+	public void Missions_ListsAllWithDoneMarksAndBarsWhereCounted()
 	{
 		Game.Start();
 		PersistValues.addGold(2300);
@@ -195,7 +195,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job24_Stats_TotalsAndBestsOfTheRuns()
+	public void Stats_TotalsAndBestsOfTheRuns()
 	{
 		Game.StartTaught();
 		int[] a = Run("click Control TapBegin", 0), b = Run("click failPanel RunAgain", 2);
@@ -210,7 +210,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job25_DailyPanel_TodaysWordTimeLeftStreakAndTheLettersPickedUpKeptTheSameDay()
+	public void DailyPanel_TodaysWordTimeLeftStreakAndTheLettersPickedUpKeptTheSameDay()
 	{
 		Game.StartTaught();
 		string word = PlayerPrefs.GetString("lastzimu");
@@ -236,7 +236,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job26_FreeCoins_VideoAddsGoldAndRegistrationHidesOnceNamed()
+	public void FreeCoins_VideoAddsGoldAndRegistrationHidesOnceNamed()
 	{
 		Game.Start();
 		PersistValues.addDiamond(3);
@@ -253,7 +253,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job27_MainMenuExtras_QuitAsksFirstAndTheDailyPanelHides()
+	public void MainMenuExtras_QuitAsksFirstAndTheDailyPanelHides()
 	{
 		Game.Start();
 		See("click Control Quitmy");
@@ -266,7 +266,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job29_ItemList_PressOpensOneRowClosesTheOtherAndSpacesTheList()
+	public void ItemList_PressOpensOneRowClosesTheOtherAndSpacesTheList()
 	{
 		Game.Start();
 		See("click Control ShowStore", "click item20002 OnPressItem", "wait 0.1");
@@ -278,7 +278,7 @@ public class MenuTests
 		Has(Items + "layout", "open: none, gaps: 45 50 50 50 50 50 20 50 50 50 50 50 50", Items + "item20010/upgrade/text", null);
 	}
 
-	// The issue 9 list: a button the scripts hide, or a message from outside the scene, is no button to
+	// Refused presses: a button the scripts hide, or a message from outside the scene, is no button to
 	// press; a button the game has switched off (the shown page's tab, the character in use) takes no touch.
 	[Theory]
 	[InlineData("", "Control OnBillingResult 2")]
@@ -309,7 +309,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job30_ModelViewer_ClipsInTurnSlideTurnAndShake()
+	public void ModelViewer_ClipsInTurnSlideTurnAndShake()
 	{
 		Scene.BuildViewer();
 		See("wait 0.1", "tap 2");

@@ -1,4 +1,4 @@
-// The run as a player plays it (JOBS.md 1, 6-16, 31), then the rules those jobs rest on. The seeded
+// The run as a player plays it, then the rules it rests on. The seeded
 // taught run: a trap piece at z 40-70 (a low block at x -2, z 50; a monster at x 2, z 60), then a
 // right turn whose wall kills at ~9 s. Turning (Game.Turn), the runner passes five coins at ~21 s,
 // stumble blocks in the right-hand lane at ~32 s and ~37 s, the coin pack and a chest at ~67 s.
@@ -37,7 +37,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job01_StartShowsTheMenuAndASecondStartKeepsGoldStatsAndMissions()
+	public void StartShowsTheMenuAndASecondStartKeepsGoldStatsAndMissions()
 	{
 		string log = Game.Log(() => Game.Start());
 		Assert.Contains("TomPay Init", log);
@@ -60,7 +60,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job06_BeginRunTweensTheMenuOutShowsCoinsAndScoreAndLaysRoad()
+	public void BeginRunTweensTheMenuOutShowsCoinsAndScoreAndLaysRoad()
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin", "wait 1");
@@ -74,7 +74,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job07_RunningScoresEachSecondAndEachRoadEndAddsDistance()
+	public void RunningScoresEachSecondAndEachRoadEndAddsDistance()
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin");
@@ -104,7 +104,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job08_JumpSlideLaneTiltAndTurnOnlyOnceControlIsGiven()
+	public void JumpSlideLaneTiltAndTurnOnlyOnceControlIsGiven()
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin", "wait 0.2", "swipe left", "swipe up", "tilt 0.5", "click Control TapPause", "wait 0.1");
@@ -130,7 +130,7 @@ public class RunTests
 	[Theory]
 	[InlineData(0, 5)]
 	[InlineData(1, 10)]
-	public void Job09_EachCoinAddsOneOrTwoWithTheDoubleCoinItem(int doubleCoin, int coins)
+	public void EachCoinAddsOneOrTwoWithTheDoubleCoinItem(int doubleCoin, int coins)
 	{
 		Game.StartTaught();
 		PersistValues.item20002.Count = doubleCoin;
@@ -142,7 +142,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job10_CoinPackAndChestPickedUpThenTheChestPanelBeforeTheFailPanel()
+	public void CoinPackAndChestPickedUpThenTheChestPanelBeforeTheFailPanel()
 	{
 		Game.StartTaught();
 		Die(9);
@@ -154,7 +154,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job11_OwnedInvincibleUsedFromStockInTheFirstSeconds()
+	public void OwnedInvincibleUsedFromStockInTheFirstSeconds()
 	{
 		Game.StartTaught();
 		PersistValues.item20004.Count = 1;
@@ -169,7 +169,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job12_AStumbleBringsTheChaserAndASecondOneIsCaught()
+	public void AStumbleBringsTheChaserAndASecondOneIsCaught()
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin");
@@ -188,7 +188,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job13_ContinueWithFiveDiamondsRevivesFromTheCountdown()
+	public void ContinueWithFiveDiamondsRevivesFromTheCountdown()
 	{
 		Game.StartTaught();
 		PersistValues.addDiamond(5);
@@ -208,7 +208,7 @@ public class RunTests
 	[InlineData("RunAgain", "runPanel")]
 	[InlineData("MainMenu", "mainPanel")]
 	[InlineData("ShowStore", "storePanel")]
-	public void Job14_FailPanelShowsTheRunCountsItAndLeadsOn(string button, string panel)
+	public void FailPanelShowsTheRunCountsItAndLeadsOn(string button, string panel)
 	{
 		Game.StartTaught();
 		PersistValues.addGold(100);
@@ -224,7 +224,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job15_PauseAndBackgroundStopTimeAndResumeCountsDown()
+	public void PauseAndBackgroundStopTimeAndResumeCountsDown()
 	{
 		Game.StartTaught();
 		Game.Do("click Control TapBegin", "wait 2", "background", "wait 1");
@@ -251,7 +251,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job16_TutorialTeachesOnASlowRoadRevivesInPlaceThenRunsAreNormal()
+	public void TutorialTeachesOnASlowRoadRevivesInPlaceThenRunsAreNormal()
 	{
 		Game.Start();
 		Game.Do("click Control TapBegin", "wait 1");
@@ -279,7 +279,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void Job31_CameraWandersOnMenusFliesThenFollowsAndTheUiScales()
+	public void CameraWandersOnMenusFliesThenFollowsAndTheUiScales()
 	{
 		Game.StartTaught();
 		Transform cam = Camera.main.transform, cloud = GameObject.Find("cloud0").transform;

@@ -66,7 +66,7 @@ public class ServerTests
 	static JsonParse Notice { get { return GameObject.Find("Control").GetComponent<JsonParse>(); } }
 
 	[Fact]
-	public void Job02_PricesAndChestOddsAsServed()
+	public void PricesAndChestOddsAsServed()
 	{
 		Served.Start();
 		AssertInUse(Served.Shipped(Served.Prices));
@@ -75,7 +75,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void Job03_ServedFlagsDriveTheCoinButtons()
+	public void ServedFlagsDriveTheCoinButtons()
 	{
 		Served.Start(Served.Data(Served.Flags, "0,1"));
 		Assert.Equal("0", web.self.Tapjoy);
@@ -87,7 +87,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void Job04_NoticeFieldsAsServed()
+	public void NoticeFieldsAsServed()
 	{
 		Served.Start();
 		JsonParse n = Notice;
@@ -102,7 +102,7 @@ public class ServerTests
 	static bool NoticeDone { get { return (bool)typeof(JsonParse).GetField("done", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Notice); } }
 
 	[Fact]
-	public void Job05_RunTotalsOnceADayAndUserDataOnceNamed()
+	public void RunTotalsOnceADayAndUserDataOnceNamed()
 	{
 		string log = Served.Play(null, url =>
 		{
@@ -120,7 +120,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void Job28_ReceiptPostedAndRefused()
+	public void ReceiptPostedAndRefused()
 	{
 		string log = Served.Play(null, url =>
 		{
