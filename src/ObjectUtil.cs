@@ -74,9 +74,9 @@ public class ObjectUtil : MonoBehaviour
 			// Picks by cumulative weight: with weights 10, 20, 30 and 40, a draw of 35 falls past
 			// 30 and below 60, giving "skill4". When all weights are 0 the draw is 0, no branch
 			// matches and nothing is shown.
-			float xValue = Random.Range(0,buttoncontrol.self.CoinProbability + buttoncontrol.self.MagnetProbability + buttoncontrol.self.AccelerationProbability + buttoncontrol.self.InvincibleProbability);
-			int _random = -1;
 			float totalProbability = buttoncontrol.self.CoinProbability + buttoncontrol.self.MagnetProbability + buttoncontrol.self.AccelerationProbability + buttoncontrol.self.InvincibleProbability;
+			float xValue = Random.Range(0,totalProbability);
+			int _random = -1;
 
 			if (xValue < buttoncontrol.self.CoinProbability) {
 				_random = 1;
